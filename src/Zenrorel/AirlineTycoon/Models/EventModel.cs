@@ -1,0 +1,12 @@
+using Zenrorel.AirlineTycoon.VO;
+
+namespace Zenrorel.AirlineTycoon.Models
+{
+    public class EventModel : DataModel<EventVO>
+    {
+        public EventModel() : base()
+        {
+        }
+
+    }
+}

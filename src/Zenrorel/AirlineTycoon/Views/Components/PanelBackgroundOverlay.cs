@@ -1,0 +1,6 @@
+namespace Zenrorel.AirlineTycoon.Views.Components
+{
+	public class PanelBackgroundOverlay : BackgroundOverlay
+	{
+	}
+}

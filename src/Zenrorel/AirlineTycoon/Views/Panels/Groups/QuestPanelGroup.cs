@@ -1,0 +1,48 @@
+using Zendenor.Events;
+using Zenrorel.AirlineTycoon;
+using Zenrorel.AirlineTycoon.Configs;
+using Zenrorel.AirlineTycoon.Events;
+using Zenrorel.AirlineTycoon.Managers;
+using Zenrorel.AirlineTycoon.Models;
+using Zenrorel.AirlineTycoon.Views.Panels;
+using UnityEngine;
+using Zenject;
+
+namespace Zenrorel.AirlineTycoon.Views.Panels.Groups
+{
+    public class QuestPanelGroup : BasePanelGroup
+    {
+        [Inject]
+        private QuestPanel panel;
+
+        public QuestPanelGroup()
+        {
+        }
+
+        protected override void RegisterPanels()
+        {
+            Panels.Add(panel);
+        }
+
+        protected override void RegisterActions()
+        {
+            panel.OnBack += OnPanelBack;
+
+        }
+
+        public override void Activate()
+        {
+            base.Activate();
+        }
+
+        protected override void UnregisterActions()
+        {
+            panel.OnBack -= OnPanelBack;
+        }
+
+        private void OnPanelBack()
+        {
+            eventsManager.Broacast(EventList.CLOSE_PANEL, this);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Zenrorel.AirlineTycoon.Configs;
+using Zenrorel.AirlineTycoon.Events;
+using Zenrorel.AirlineTycoon.Models;
+using Zenrorel.AirlineTycoon.Utils;
+using UnityEngine.UI;
+
+namespace Zenrorel.AirlineTycoon.Views.Screens
+{
+	public class MapScreen : BaseScreen
+	{}
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using Zenrorel.AirlineTycoon.VO;
+using Zenrorel.AirlineTycoon.Managers;
+using Zenrorel.AirlineTycoon.Configs;
+using DG.Tweening;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using Zendenor.Events;
+using Zenject;
+
+[RequireComponent (typeof (Button))]
+public class ZenrorelButton : MonoBehaviour, IPointerClickHandler, IEventSystemHandler, IPointerDownHandler, IPointerUpHandler, ISelectHandler, IDeselectHandler {
+
+	[Inject] private AudioManager 	audioManager;
+	[Inject] private EventsManager	eventsManager;
+
+	public string SfxName;
+	public Vector3 scaleDown = new Vector3(0.95f, 0.95f, 0.95f);
+	public bool broadcastFTUE = true;
+
+	private Vector3 originalScale;
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if (SfxName == null || SfxName == string.Empty) {
+			if (audioManager != null)
+				audioManager.PlaySound(SoundList.ATM_SFX_TAP_GENERAL);
+		} else {
+			audioManager.PlaySound(SfxName);
+		}
+
+		if (eventsManager != null) {
+			if (broadcastFTUE)
+				eventsManager.Broacast(EventList.FTUE_NEXT, this);
+		} else {
+			Debug.LogError(this + " Error: " + gameObject.name + " " + gameObject.transform.parent.gameObject.name);
+		}
+	}
+
+	public void OnSelect(BaseEventData eventData)
+	{
+	}
+
+	public void OnDeselect(BaseEventData eventData)
+	{
+	}
+
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		originalScale = transform.localScale;
+		transform.DOScale (scaleDown, 0.1f).SetUpdate(true);
+	}
+
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		transform.DOScale (originalScale, 0.1f).SetUpdate(true);
+	}
+}
