@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Zendenor;
+using Zendenor.Factories;
 using GameSparks.Core;
 
 namespace AirlineTycoon

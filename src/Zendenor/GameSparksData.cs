@@ -6,6 +6,7 @@ using GameSparks.Core;
 
 using UnityEngine;
 using Zenrorel.AirlineTycoon;
+using AirlineTycoon;
 
 namespace Zendenor
 {

@@ -16,6 +16,7 @@ namespace Zendenor
   using System.Text;
   using System.Xml;
   using Zendenor;
+  using Zendenor.Factories;
 
   public class XMLDataSerializer : IDataSerializer<string>
   {
@@ -68,7 +69,7 @@ namespace Zendenor
       {
         return "Boolean";
       }
-      else if (o is DateTime)
+      else if (o is System.DateTime)
       {
         return "DateTime";
       }
@@ -146,9 +147,9 @@ namespace Zendenor
       {
         serializedObject.Append((bool)o ? "true" : "false");
       }
-      else if (o is DateTime)
+      else if (o is System.DateTime)
       {
-        WriteDateTime((DateTime)o);
+        WriteDateTime((System.DateTime)o);
       }
       else if (o is int ||
               o is long ||
@@ -212,10 +213,10 @@ namespace Zendenor
     /// Writes the value in quotes as year-month-dayThour:minute:second, padded with zeros, so year
     /// 5 becomes 0005. It keeps no fractions of a second and no time zone.
     /// </summary>
-    private void WriteDateTime(DateTime dateTime)
+    private void WriteDateTime(System.DateTime dateTime)
     {
       // The d copy is used for all the fields that follow.
-      DateTime d = dateTime;
+      System.DateTime d = dateTime;
       serializedObject.Append('"');
       serializedObject.Append(d.Year.ToString("0000", NumberFormatInfo.InvariantInfo));
       serializedObject.Append('-');
@@ -443,7 +444,7 @@ namespace Zendenor
           {
             // DateTime.Parse, Int, Long and Boolean parsing here use the current culture defaults,
             // unlike Double and Float, which use invariant formatting.
-            dataObject.AddDate(nodeName, DateTime.Parse(node.InnerText));
+            dataObject.AddDate(nodeName, System.DateTime.Parse(node.InnerText));
             break;
           }
           case "Int":

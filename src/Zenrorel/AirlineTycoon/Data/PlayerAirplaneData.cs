@@ -27,7 +27,7 @@ namespace Zenrorel.AirlineTycoon.Data
             Services = new List<PlayerServiceData>();
         }
 
-        public PlayerAirplaneData(PlayerSaveGame playerSaveGame, string id, string airplaneId, string customName, int level, int upgradeStartTime, int upgradeEndTime, int upgradeBonusTime, string pilotId, string crewId, string currentCityId, PlayerFlightData flight, IList<PlayerServiceData> services)
+        public PlayerAirplaneData(PlayerSaveGame playerSaveGame, string id, string airplaneId, string customName, int level, int upgradeStartTime, int upgradeEndTime, int upgradeBonusTime, string pilotId, string crewId, string currentCityId, PlayerFlightData flight = null, IList<PlayerServiceData> services = null)
         {
             this.playerSaveGame = playerSaveGame;
             if (string.IsNullOrEmpty(id))

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Zendenor;
 using Zendenor.Factories;
-using Zendenor.GSCommands;
 using Zendenor.Tasks;
 using Google2u;
 using UnityEngine;
@@ -106,7 +105,7 @@ namespace Zenrorel.AirlineTycoon.Data
 
                 if (isThere)
                 {
-                    CitiesInfos.Add(new PlayerCityInfosData(this, id, 1, 0));
+                    CitiesInfos.Add(new PlayerCityInfosData(this, id, 1, 0, 0, 0, 0, 0, 0, 0, 0, string.Empty));
                 }
             }
         }

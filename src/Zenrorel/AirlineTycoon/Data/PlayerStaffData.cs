@@ -20,7 +20,7 @@ namespace Zenrorel.AirlineTycoon.Data
             Status = 0;
         }
 
-        public PlayerStaffData(PlayerSaveGame playerSaveGame, string staffId, int xp, int qualityBonus, float lastEnergy, int lastEnergyUpdateTime, int status)
+        public PlayerStaffData(PlayerSaveGame playerSaveGame, string staffId, int xp = 0, int qualityBonus = 0, float lastEnergy = 0, int lastEnergyUpdateTime = 0, int status = 0)
         {
             this.playerSaveGame = playerSaveGame;
             StaffId = staffId;

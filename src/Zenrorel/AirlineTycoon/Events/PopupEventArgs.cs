@@ -11,7 +11,7 @@ namespace Zenrorel.AirlineTycoon.Events
         /// The constructor leaves PopupToIgnore at its default of 0. It is the only property with a
         /// public setter and must be assigned after construction.
         /// </summary>
-        public PopupEventArgs(int popupId, string title, bool showCloseButton)
+        public PopupEventArgs(int popupId, string title, bool showCloseButton = true)
         {
             PopupId = popupId;
             Title = title;

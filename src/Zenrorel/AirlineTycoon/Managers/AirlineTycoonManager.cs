@@ -12,7 +12,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using AirlineTycoon;
-using Zendenor.Configs;
 using Zendenor.Events;
 using Zendenor.Logs;
 using Zendenor.Services;
@@ -31,6 +30,7 @@ using Zenrorel.AirlineTycoon.Views.Popups;
 using Zenrorel.AirlineTycoon.Views.Screens;
 using UnityEngine;
 using Zenject;
+using EventList = Zenrorel.AirlineTycoon.Configs.EventList;
 
 namespace Zenrorel.AirlineTycoon.Managers {
 

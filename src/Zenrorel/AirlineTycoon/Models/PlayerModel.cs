@@ -687,7 +687,7 @@ namespace Zenrorel.AirlineTycoon.Models
                         int nbCities = playerSaveGame.CitiesInfos.Count;
                         for(int j = 0; j < nbCities; j++)
                         {
-                            if(playerSaveGame.CitiesInfos[j].Status != (int)CityStatus.NotUseable)
+                            if(playerSaveGame.CitiesInfos[j].Status != (int)CityStatus.Locked)
                             {
                                 occupation++;
                             }
@@ -1743,6 +1743,7 @@ namespace Zenrorel.AirlineTycoon.Models
 
                             switch(target.Status)
                             {
+                                case CityStatus.Locked:
                                 case CityStatus.NotUseable:
                                     return ServiceResult.CityUnavailable;
                             }
@@ -2659,7 +2660,7 @@ namespace Zenrorel.AirlineTycoon.Models
                 if(map.Capacity > map.Occupation)
                 {
                     CityInfosVO cityInfo = GetCityInfos(SelectedCityId);
-                    if(cityInfo.Status != CityStatus.NotUseable)
+                    if(cityInfo.Status != CityStatus.Locked)
                     {
                         RaiseError("City already unlocked");
                         return ServiceResult.UnkownError;
@@ -2676,7 +2677,7 @@ namespace Zenrorel.AirlineTycoon.Models
                         IList<int> regions = new List<int>();
                         foreach(KeyValuePair<string, CityInfosVO> c in citiesVOs)
                         {
-                            if(c.Value.Status != CityStatus.NotUseable &&
+                            if(c.Value.Status != CityStatus.Locked &&
                                !regions.Contains(c.Value.City.Region))
                             {
                                 regions.Add(c.Value.City.Region);

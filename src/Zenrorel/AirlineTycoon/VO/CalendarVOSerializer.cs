@@ -4,6 +4,7 @@
  * strings in both methods must match.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

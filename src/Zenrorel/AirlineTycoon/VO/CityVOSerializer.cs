@@ -4,6 +4,7 @@
  * matching Get line and Add line with the same key string.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

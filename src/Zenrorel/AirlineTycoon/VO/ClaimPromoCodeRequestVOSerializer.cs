@@ -4,6 +4,7 @@
  * stay identical in both methods.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,6 +3,7 @@
  * to PromoCodeVOSerializer in both directions.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

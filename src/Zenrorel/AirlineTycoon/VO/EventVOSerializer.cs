@@ -3,6 +3,7 @@
  * fixed keys.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

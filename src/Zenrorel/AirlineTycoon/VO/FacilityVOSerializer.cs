@@ -4,6 +4,7 @@
  * keys are read as 0.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

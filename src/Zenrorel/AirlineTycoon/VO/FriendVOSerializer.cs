@@ -3,6 +3,7 @@
  * it for each element of the Friends list.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -4,6 +4,7 @@
  * together when ItemVO gains or loses a field.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -5,6 +5,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

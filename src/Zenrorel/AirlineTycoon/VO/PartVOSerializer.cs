@@ -4,6 +4,7 @@
  * Deserialize always writes all three keys.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,6 +3,7 @@
  * using identical keys and types.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -4,6 +4,7 @@
  * object returns it and is written back unchanged.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,6 +3,7 @@
  * Deserialize share.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,6 +3,7 @@
  * Deserialize writes the same twelve, so both sides must change together.
  */
 using Zendenor;
+using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

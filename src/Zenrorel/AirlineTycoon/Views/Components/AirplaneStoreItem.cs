@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;                               
-using Zendenor.Tools;                                
 using System;
 using System.Collections.Generic;
 using DG.Tweening;

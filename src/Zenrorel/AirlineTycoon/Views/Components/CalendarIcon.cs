@@ -1,7 +1,6 @@
 using Zendenor.Core;
 using UnityEngine;
 using Zendenor.Events;
-using Zendenor.Tools;
 using UnityEngine.UI;
 using Zenrorel.AirlineTycoon.Events;
 using DG.Tweening;

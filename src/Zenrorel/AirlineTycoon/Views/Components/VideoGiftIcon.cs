@@ -7,7 +7,6 @@
  */
 using Zendenor.Core;
 using Zendenor.Events;
-using Zendenor.Extensions;
 using Zendenor.Services;
 using Zenrorel.AirlineTycoon.Managers;
 using Zenrorel.AirlineTycoon.Configs;

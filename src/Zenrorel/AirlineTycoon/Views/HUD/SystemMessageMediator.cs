@@ -1,7 +1,6 @@
 using Zendenor.Core;
 using Zendenor.Events;
 using Zenrorel.AirlineTycoon.Configs;
-using Zenrorel.AirlineTycoon.Configs.Models;
 using Zenrorel.AirlineTycoon.Events;
 using Zenrorel.AirlineTycoon.Managers;
 using Zenrorel.AirlineTycoon.VO;

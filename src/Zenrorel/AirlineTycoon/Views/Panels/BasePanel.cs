@@ -1,6 +1,5 @@
 using Zendenor.Core;
 using Zendenor.Logs;
-using Zendenor.UI;
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Managers;
 using UnityEngine;

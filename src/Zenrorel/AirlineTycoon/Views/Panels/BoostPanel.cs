@@ -3,7 +3,6 @@ using UnityEngine.UI;
 namespace Zenrorel.AirlineTycoon.Views.Panels
 {
 	using Zendenor.Events;
-	using Zendenor.Extensions;
 	
 	using Configs;
 	using DG.Tweening;
@@ -837,11 +836,11 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 			if(obj.PlayerItem.Item.TimerBonus > 0)
 			{
-				SoundManager.PlaySound(SoundList.ATM_SFX_BOOST_TIME);
+				audioManager.PlaySound(SoundList.ATM_SFX_BOOST_TIME);
 			}
 			else
 			{
-				SoundManager.PlaySound(SoundList.ATM_SFX_BOOST_QUALITY);
+				audioManager.PlaySound(SoundList.ATM_SFX_BOOST_QUALITY);
 			}
 
 			for(int i = 0, count = this.items.Count; i < count; i++)

@@ -14,7 +14,7 @@ using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Events;
 using Zenrorel.AirlineTycoon.Managers;
 using Zenrorel.AirlineTycoon.Models;
-using Zenrorel.AirlineTycoon.Services;
+using EnhancedUI;
 using Zenrorel.AirlineTycoon.Views.Components;
 using Zenject;
 using UnityEngine;
@@ -130,8 +130,8 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		void OnClaim(PlayerAirplaneVO playerAirplane)
 		{
-			AirlineTycoon.Services.Analytics.LogHangarCraftClaim ( int.Parse( playerAirplane.Airplane.Id ) );
-            SoundManager.PlaySound("ATM_SFX_HANGAR_CRAFT");
+			analyticsManager.LogHangarCraftClaim ( int.Parse( playerAirplane.Airplane.Id ) );
+            audioManager.PlaySound("ATM_SFX_HANGAR_CRAFT");
 
 			var playerAirplaneId = playerAirplane.Id;
 
@@ -167,8 +167,8 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			switch(playerModel.CraftAirplane(item.airplaneId))
 			{
 				case ServiceResult.Success: 
-					AirlineTycoon.Services.Analytics.LogHangarCraftStart ( int.Parse( item.airplaneId ) );
-					SoundManager.PlaySound("ATM_SFX_HANGAR_CRAFT");
+					analyticsManager.LogHangarCraftStart ( int.Parse( item.airplaneId ) );
+					audioManager.PlaySound("ATM_SFX_HANGAR_CRAFT");
 					LoadContent(true);
 					UpdateTitle();
 					break;

@@ -1,4 +1,3 @@
-using com.ootii.Messages;
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Events;
 using Zenrorel.AirlineTycoon.Models;

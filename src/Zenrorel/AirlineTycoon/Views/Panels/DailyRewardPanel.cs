@@ -1,4 +1,3 @@
-using Zendenor.Extensions;
 using DG.Tweening;
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Events;
@@ -62,7 +61,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
         #region Private Methods
         private void PlayRewardAnimation()
         {
-            AudioManager.PlaySound(SoundList.ATM_SFX_LEVEL_UNLOCK);
+            audioManager.PlaySound(SoundList.ATM_SFX_LEVEL_UNLOCK);
             isAnimPlaying = true;
             currentDailyRewardItem.check.transform.localScale = Vector3.zero;
             currentDailyRewardItem.check.SetActive(true);

@@ -104,9 +104,9 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
             switch (playerModel.DismantleAirplane(item.airplaneId))
             {
                 case ServiceResult.Success:
-                    AnalyticsManager.Log_Plane_Reclaimed(int.Parse(item.airplane.Id));
+                    analyticsManager.Log_Plane_Reclaimed(int.Parse(item.airplane.Id));
                     UpdateTitle();
-                    AudioManager.PlaySound("ATM_SFX_HANGAR_DISMANTLE");
+                    audioManager.PlaySound("ATM_SFX_HANGAR_DISMANTLE");
                     LoadContent();
                     IList<PlayerAirplaneVO> playerAirplanes = playerModel.GetPlayerAirplanes();
                     string firstAirplaneId = playerAirplanes[0].Id;

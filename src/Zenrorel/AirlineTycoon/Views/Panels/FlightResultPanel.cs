@@ -80,7 +80,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			base.Show();
 			Init();
 			
-			SoundHelper.PlaySound(SoundList.ATM_SFX_FLIGHT_REPORT);
+			audioManager.PlaySound(SoundList.ATM_SFX_FLIGHT_REPORT);
 		}
 
 		private void SetEnergyValue(Text EnergyTimerLabel,Transform EnergyContainer,Transform EmptyEnergyContainer,int energyPoints,int maxEnergyPoints)
@@ -327,7 +327,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 		{
 			PlayerAirplaneVO airplaneVO = playerModel.GetCurrentPlayerAirplane();
 			
-			AnalyticsHelper.Log_Flight_Disembarked(airplaneVO.Flight.Passengers);
+			analyticsManager.Log_Flight_Disembarked(airplaneVO.Flight.Passengers);
 			
 			if(airplaneVO.Flight.Report.Profit[0] > 0 || airplaneVO.Flight.Report.Profit[1] > 0)
 			{

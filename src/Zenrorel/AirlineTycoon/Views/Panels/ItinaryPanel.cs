@@ -134,7 +134,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
                         }
                         else
                         {
-                            AnalyticsTracker.LogTerminalFullError();
+                            analyticsManager.LogTerminalFullError();
                             eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs("ATM_ALERT_NEGATIVE_25".ToLocalizedString(), SystemMessageEventArgs.MessageType.Negative));
                         }
                         break;
@@ -157,7 +157,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
             IList<PlayerAirplaneVO> playerAirplanes = playerModel.GetPlayerAirplanes();
 
-            map.DrawRoutes(playerAirplanes);
+            map.DrawRoutes(playerAirplanes, false);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
                 if (eventVO != null)
                 {
                     eventBackground.gameObject.SetActive(true);
-                    if (eventVO.Type == EventType.Negative)
+                    if (eventVO.Type == Configs.EventType.Negative)
                     {
                         eventBackground.sprite = eventSprites[0];
                     }

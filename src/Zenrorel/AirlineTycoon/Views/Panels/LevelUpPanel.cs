@@ -1,3 +1,4 @@
+using Zendenor.Events;
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Manager;
 using Zenrorel.AirlineTycoon.Managers;
@@ -126,7 +127,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
             reward.SetPrice(new List<int>() { playerModel.LevelUpReward, 0 }, config.currencySprites, true);
             hud.ShowVictoryParticles(true);
             FillView();
-            SoundPlayer.PlaySound(SoundList.ATM_SFX_LEVEL_UNLOCK);
+            audioManager.PlaySound(SoundList.ATM_SFX_LEVEL_UNLOCK);
         }
 
         /// <summary>

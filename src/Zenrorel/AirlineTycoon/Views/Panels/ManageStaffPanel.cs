@@ -18,7 +18,6 @@ using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Events;
 using Zenrorel.AirlineTycoon.VO;
 using Zenrorel.AirlineTycoon.Views.Components;
-using Zenrorel.AirlineTycoon.Views.Utils;
 using Zenrorel.AirlineTycoon.Models;
 using EnhancedUI.EnhancedScroller;
 using EnhancedUI;
@@ -238,8 +237,8 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
                 return;
             }
             // StaffId must be a numeric string here, or int.Parse throws.
-            GameLogger.Log_Staff_Fired(int.Parse(obj.StaffId));
-            SFXManager.PlaySound("ATM_SFX_OFFICE_FIRE");
+            analyticsManager.Log_Staff_Fired(int.Parse(obj.StaffId));
+            audioManager.PlaySound("ATM_SFX_OFFICE_FIRE");
 
             // Reloads in Fire mode so the list reflects the model after the firing.
             LoadHiredStaff(StaffPanelMode.Fire); //refresh
@@ -253,9 +252,9 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
             switch (result)
             {
                 case ServiceResult.Success:
-                    GameLogger.Log_Staff_Hired(int.Parse(obj.StaffId));
+                    analyticsManager.Log_Staff_Hired(int.Parse(obj.StaffId));
                     eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs("ATM_ALERT_POSITIVE_3".ToLocalizedString(), SystemMessageEventArgs.MessageType.Positive));
-                    SFXManager.PlaySound("ATM_SFX_OFFICE_HIRE");
+                    audioManager.PlaySound("ATM_SFX_OFFICE_HIRE");
                     LoadHirableStaff(); //refresh
                     break;
                 case ServiceResult.NotEnoughCurrency:

@@ -12,8 +12,6 @@ using Zenrorel.AirlineTycoon.Models;
 using UnityEngine.UI;
 using UnityEngine;
 using DG.Tweening;
-using Zenrorel.AirlineTycoon.Providers;
-using Zenrorel.AirlineTycoon.Utils;
 using Zenrorel.AirlineTycoon.Views.Panels.Groups;
 using Zenrorel.AirlineTycoon.Views.Components;
 
@@ -91,7 +89,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			innerOverlay.SetActive(useInnerOverlay);
 		}
 
-		public void Hide(bool useOverlay)
+		public void Hide(bool useOverlay = false)
 		{
 			eventsManager.RemoveListener(EventList.SWITCH_PANEL, OnSwitchPanel);
 			if (useOverlay)

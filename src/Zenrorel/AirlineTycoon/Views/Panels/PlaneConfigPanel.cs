@@ -14,7 +14,6 @@ using Zenject;
 using GameSparks.Core;
 using System.Collections.Generic;
 using DG.Tweening;
-using Zendenor.UI;
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.VO;
 using Zenrorel.AirlineTycoon.Views.Components;

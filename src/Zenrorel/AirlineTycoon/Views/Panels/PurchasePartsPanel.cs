@@ -53,8 +53,8 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			{
 				case Configs.ServiceResult.Success:
 					{
-						AnalyticsLogger.Log_Parts_Purchased();
-						SoundPlayer.PlaySound("ATM_SFX_HANGAR_GACHA");
+						analyticsManager.Log_Parts_Purchased();
+						audioManager.PlaySound("ATM_SFX_HANGAR_GACHA");
 						InitPanel();
 						break;
 					}
@@ -75,8 +75,8 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			{
 				case Configs.ServiceResult.Success:
 					{
-						AnalyticsLogger.Log_Parts_Purchased();
-						SoundPlayer.PlaySound("ATM_SFX_HANGAR_GACHA");
+						analyticsManager.Log_Parts_Purchased();
+						audioManager.PlaySound("ATM_SFX_HANGAR_GACHA");
 						InitPanel();
 						break;
 					}

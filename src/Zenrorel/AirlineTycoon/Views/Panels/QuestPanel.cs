@@ -134,7 +134,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 				hud.SetSoftCurrencyParticlePosition(obj.priceComponent.transform.position);
 			}
 			playerModel.ClaimQuest(obj.Quest.Id);
-			AnalyticsLogger.LogQuestClaim(int.Parse(obj.Quest.QuestTemplateVO.Id));
+			analyticsManager.LogQuestClaim(int.Parse(obj.Quest.QuestTemplateVO.Id));
 			
 			eventsManager.Broacast(EventList.SHOW_AIRPLANE, this, new ShowAirplaneEventArgs(playerModel.GetCurrentPlayerAirplane().Id, true));
 			RefreshView();

@@ -9,12 +9,13 @@ using System;
 using Zenrorel.AirlineTycoon.Managers;
 using Zenject;
 using Zenrorel.AirlineTycoon.Manager;
-using Zenrorel.AirlineTycoon.Extras;
 
 namespace Zenrorel.AirlineTycoon.Views.Panels
 {
 	public class StorePanel : BasePanel
 	{
+		public enum StoreCategory { Timer, Boost, Happiness }
+
 		#region Unity properties
 		public Text refreshInfoLabel;
 

@@ -85,7 +85,7 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 
 				reward = playerModel.GenerateVideoReward();
 
-				bankLabel.SetPrice(reward, config.currencySprites, forceNeutralCurrency:true);
+				bankLabel.SetPrice(reward, config.currencySprites, canBeFree:true);
 
 				infoLabel.text = AirlineTycoonExtensions.ToLocalizedString("ATM_GENERAL_PANEL_102");
 			}

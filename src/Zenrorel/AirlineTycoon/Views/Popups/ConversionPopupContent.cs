@@ -33,7 +33,7 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 			else
 			{
 				label.text = string.Format(AirlineTycoonExtensions.ToLocalizedString("ATM_GENERAL_PANEL_47"), playerModel.LastMissingResources[1].ToFormattedPrice());
-				buttonPriceComponent.SetPrice(playerModel.ComputeLastMissingResourcesConvertion(), config.currencySprites, forceNeutralCurrency:true);
+				buttonPriceComponent.SetPrice(playerModel.ComputeLastMissingResourcesConvertion(), config.currencySprites, canBeFree:true);
 			}
 		}
 

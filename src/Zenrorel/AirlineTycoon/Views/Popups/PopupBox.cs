@@ -36,7 +36,7 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 			closeButton.SetActive(false);
 		}
 		
-		public void Hide(bool useOverlay)
+		public void Hide(bool useOverlay = false)
 		{
 			if (useOverlay)
 			{

@@ -1,4 +1,3 @@
-using Zendenor.Device;
 using Zendenor.Events;
 using Zenrorel.AirlineTycoon.Configs;
 using UnityEngine;

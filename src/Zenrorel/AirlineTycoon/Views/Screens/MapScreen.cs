@@ -1,7 +1,6 @@
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Events;
 using Zenrorel.AirlineTycoon.Models;
-using Zenrorel.AirlineTycoon.Utils;
 using UnityEngine.UI;
 
 namespace Zenrorel.AirlineTycoon.Views.Screens

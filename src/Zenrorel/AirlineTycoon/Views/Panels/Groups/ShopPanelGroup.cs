@@ -1,6 +1,5 @@
 using Zendenor.Events;
 using Zenrorel.AirlineTycoon.Configs;
-using Zenrorel.AirlineTycoon.Controllers;
 using Zenrorel.AirlineTycoon.Events;
 using Zenrorel.AirlineTycoon.Managers;
 using Zenrorel.AirlineTycoon.Models;

@@ -1,0 +1,9 @@
+namespace Google2u
+{
+	/// <summary>
+	/// A generated table.
+	/// </summary>
+	public interface IGoogle2uDB
+	{
+	}
+}

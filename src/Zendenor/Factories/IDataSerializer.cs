@@ -1,0 +1,11 @@
+namespace Zendenor.Factories
+{
+	/// <summary>
+	/// Turns an IDataObject into a T and back.
+	/// </summary>
+	public interface IDataSerializer<T>
+	{
+		T Serialize(IDataObject data);
+		IDataObject Deserialize(T data);
+	}
+}

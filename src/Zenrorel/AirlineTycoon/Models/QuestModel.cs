@@ -1,0 +1,12 @@
+using Zenrorel.AirlineTycoon.VO;
+
+namespace Zenrorel.AirlineTycoon.Models
+{
+    public class QuestModel : DataModel<QuestTemplateVO>
+    {
+        public QuestModel() : base()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zenrorel.AirlineTycoon.VO {
+	public interface IIdentifiableItemVO {
+
+		string Id { get; }
+	}
+}

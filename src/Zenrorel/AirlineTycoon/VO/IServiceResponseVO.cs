@@ -1,0 +1,4 @@
+namespace Zenrorel.AirlineTycoon.VO {
+	public interface IServiceResponseVO {
+	}
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Zenrorel.AirlineTycoon.VO {
+	public class PromoCodeVO {
+
+		public PromoCodeVO() {}
+
+		public IList<int> Resources { get; set; }
+	}
+}

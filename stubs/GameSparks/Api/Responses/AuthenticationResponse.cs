@@ -1,0 +1,27 @@
+// Stand-in for the GameSparks client SDK (GameSparks.Api.Responses.AuthenticationResponse): the player signed in; ScriptData holds "UniqId".
+using GameSparks.Core;
+
+namespace GameSparks.Api.Responses
+{
+	public class AuthenticationResponse : GSTypedResponse
+	{
+		public AuthenticationResponse(GSData response) : base(response)
+		{
+		}
+
+		public string UserId
+		{
+			get { return response.GetString("userId"); }
+		}
+
+		public string DisplayName
+		{
+			get { return response.GetString("displayName"); }
+		}
+
+		public bool? NewPlayer
+		{
+			get { return response.GetBoolean("newPlayer"); }
+		}
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the GameSparks client SDK (GameSparks.Core.GSRequestData): data the game attaches to a request.
+using System.Collections.Generic;
+
+namespace GameSparks.Core
+{
+	public class GSRequestData : GSData
+	{
+		public GSRequestData() : base(new Dictionary<string, object>())
+		{
+		}
+
+		public GSRequestData(IDictionary<string, object> data) : base(data)
+		{
+		}
+	}
+}

@@ -1,0 +1,46 @@
+// Stand-in for the Unity engine (UnityEngine.Component): a part of a GameObject; its lookups go to the
+// GameObject.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject m_GameObject;
+
+		public GameObject gameObject
+		{
+			get { return m_GameObject; }
+		}
+
+		public Transform transform
+		{
+			get { return m_GameObject.transform; }
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return m_GameObject.GetComponent(type);
+		}
+
+		public T GetComponent<T>()
+		{
+			return m_GameObject.GetComponent<T>();
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return m_GameObject.GetComponents<T>();
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive = false)
+		{
+			return m_GameObject.GetComponentInChildren<T>(includeInactive);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+		}
+	}
+}

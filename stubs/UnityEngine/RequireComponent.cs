@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine (UnityEngine.RequireComponent): AddComponent first adds the required
+// component when the object lacks it.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0;
+
+		public RequireComponent(Type requiredComponent)
+		{
+			m_Type0 = requiredComponent;
+		}
+	}
+}

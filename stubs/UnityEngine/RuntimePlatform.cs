@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine (UnityEngine.RuntimePlatform): the platforms, with Unity's values (the game
+// stores them as integers).
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		IPhonePlayer = 8,
+		Android = 11
+	}
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+using Zendenor;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	// The save-data layer that the save and reload of progress rest on.
+	public class SaveDataTests
+	{
+		class FirstSaver : DataObject, IPlayerData
+		{
+			public double UpdateTime { get { return ContainsKey("ts") ? GetDouble("ts").Value : 0; } }
+			public int SaveRate { get; set; }
+			public int Saves;
+			public void Load(Action<bool> callback) { callback(true); }
+			public void Save(Action<bool> callback) { Saves++; callback(true); }
+		}
+
+		class SecondSaver : FirstSaver
+		{
+		}
+
+		[Fact]
+		public void XmlSerializerReadsBackNestedObjectsAndLists()
+		{
+			DataObject child = new DataObject();
+			child.AddString("name", "Paris Nord").AddIntList("ids", new List<int> { 1, -2, 3 });
+			DataObject data = new DataObject();
+			data.AddDataObject("child", child)
+				.AddDataObjectList("children", new List<IDataObject> { child, new DataObject().AddBoolean("on", true) })
+				.AddStringList("names", new List<string> { "x", "y z" })
+				.AddFloatList("rates", new List<float> { 0.5f, 2.25f })
+				.AddInt("level", 7).AddDouble("ts", 1234567890.5).AddBoolean("paid", false);
+
+			XMLDataSerializer serializer = new XMLDataSerializer();
+			IDataObject back = serializer.Deserialize(serializer.Serialize(data));
+
+			Assert.Equal("Paris Nord", back.GetDataObject("child").GetString("name"));
+			Assert.Equal(new List<int> { 1, -2, 3 }, back.GetDataObject("child").GetIntList("ids"));
+			Assert.Equal(2, back.GetDataObjectList("children").Count);
+			Assert.True(back.GetDataObjectList("children")[1].GetBoolean("on").Value);
+			Assert.Equal(new List<string> { "x", "y z" }, back.GetStringList("names"));
+			Assert.Equal(new List<float> { 0.5f, 2.25f }, back.GetFloatList("rates"));
+			Assert.Equal(7, back.GetInt("level").Value);
+			Assert.Equal(1234567890.5, back.GetDouble("ts").Value);
+			Assert.False(back.GetBoolean("paid").Value);
+		}
+
+		[Fact]
+		public void PlayerDataManagerReadsTheNewerSaverAndWritesToBoth()
+		{
+			PlayerDataManager<FirstSaver, SecondSaver> manager = new PlayerDataManager<FirstSaver, SecondSaver>();
+			manager.AddInt("coins", 10);
+			Assert.Equal(10, manager.OnlineServer.GetInt("coins").Value);
+			Assert.Equal(10, manager.LocalServer.GetInt("coins").Value);
+
+			manager.LocalServer.AddDouble("ts", 100);
+			manager.OnlineServer.AddDouble("ts", 200);
+			manager.OnlineServer.Remove("coins");
+			manager.OnlineServer.AddInt("coins", 25);
+			Assert.Equal(25, manager.GetInt("coins").Value);
+
+			manager.LocalServer.Remove("ts");
+			manager.LocalServer.AddDouble("ts", 300);
+			Assert.Equal(10, manager.GetInt("coins").Value);
+
+			bool saved = false;
+			manager.Save(delegate(bool success) { saved = success; });
+			Assert.True(saved);
+			Assert.Equal(1, ((FirstSaver)manager.LocalServer).Saves);
+			Assert.Equal(1, ((FirstSaver)manager.OnlineServer).Saves);
+		}
+
+		[Fact]
+		public void XmlFileDataSavesToAndLoadsFromTheDataFolder()
+		{
+			Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+			Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+			XMLFileData file = new XMLFileData();
+			file.AddString("city", "Paris").AddInt("level", 3);
+			bool saved = false;
+			file.Save(delegate(bool success) { saved = success; });
+			Assert.True(saved);
+			Assert.True(File.Exists(Path.Combine(UnityEngine.Application.persistentDataPath, "playerData.xml")));
+
+			XMLFileData loaded = new XMLFileData();
+			bool read = false;
+			loaded.Load(delegate(bool success) { read = success; });
+			Assert.True(read);
+			Assert.Equal("Paris", loaded.GetString("city"));
+			Assert.Equal(3, loaded.GetInt("level").Value);
+			Assert.True(loaded.UpdateTime > 0);
+		}
+	}
+}
