@@ -11,9 +11,9 @@ namespace UnityEngine
 {
 	internal static class Placeholders
 	{
-		// The highest fixed index the game uses on such an array is 3 (airplaneButtonsSprites[3]). An array that
-		// already has a length keeps it and only gets its null elements filled.
-		internal const int ArrayCount = 4;
+		// The views index the config's sprite arrays by the data's ids, the highest being 7 (itemsSprites[7]). An
+		// array that already has a length keeps it and only gets its null elements filled.
+		internal const int ArrayCount = 8;
 
 		static readonly List<Type> chain = new List<Type>();
 
