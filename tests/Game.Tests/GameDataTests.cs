@@ -1,20 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
-using AirlineTycoon;
 using Google2u;
-using UnityEngine;
 using Xunit;
-using Zendenor.Events;
-using Zendenor.Logs;
-using Zendenor.Logs.Impl;
-using Zendenor.Services;
-using Zendenor.Tasks;
 using Zenject;
 using Zenrorel.AirlineTycoon.Configs;
-using Zenrorel.AirlineTycoon.Data;
-using Zenrorel.AirlineTycoon.Managers;
 using Zenrorel.AirlineTycoon.Models;
 using Zenrorel.AirlineTycoon.VO;
 
@@ -43,60 +32,10 @@ namespace Game.Tests
 			[Inject] public AchievementModel Achievements = null;
 		}
 
-		// A fresh game: the installer's bindings for the models, PlayerModel and its services, then the
-		// task as the front controller creates and runs it.
-		static Game Boot()
+		// A game booted as the host does, seen through the container.
+		static Game Boot(bool fresh = true)
 		{
-			EngineLoop.Reset();
-			DiContainer container = new DiContainer();
-			container.Bind<IZendenorLogger>().ToSingle<UnityLogger>();
-			container.Bind<IProductShopManager>().ToSingle<AndroidProductShopManager>();
-			container.Bind<ISocialGameManager>().ToSingle<AndroidSocialGameManager>();
-			container.Bind<AnalyticsManager>().ToSingle<AnalyticsManager>();
-			container.Bind<EventsManager>().ToSingle();
-			container.Bind<TimeManager>().ToSingle();
-			container.Bind<GameConfigVO>().ToSingle();
-			container.Bind<StaffModel>().ToSingle();
-			container.Bind<CityModel>().ToSingle();
-			container.Bind<ItemModel>().ToSingle();
-			container.Bind<AirplaneModel>().ToSingle();
-			container.Bind<PlayerModel>().ToSingle();
-			container.Bind<AirplaneDestinationsModel>().ToSingle();
-			container.Bind<FacilityModel>().ToSingle();
-			container.Bind<ServiceModel>().ToSingle();
-			container.Bind<PartModel>().ToSingle();
-			container.Bind<QuestModel>().ToSingle();
-			container.Bind<AchievementModel>().ToSingle();
-			container.Bind<ReferralModel>().ToSingle();
-			container.Bind<AdRewardModel>().ToSingle();
-			container.Bind<CalendarModel>().ToSingle();
-			container.Bind<EventModel>().ToSingle();
-
-			ITask task = container.Instantiate(typeof(InitializeGameDataTask)) as ITask;
-			bool completed = false;
-			task.TaskComplete += delegate { completed = true; };
-			task.Run();
-			for (int i = 0; i < 100 && !completed; i++)
-			{
-				EngineLoop.Frame();
-			}
-			Assert.True(completed);
-			return (Game)container.Instantiate(typeof(Game));
-		}
-
-		// The save files' paths are fixed once per process (static fields of CryptedXMLFileData): empty them.
-		static void DeleteSave()
-		{
-			foreach (string name in new[] { "defaultDataPath", "cryptedDataPath" })
-			{
-				File.Delete((string)typeof(CryptedXMLFileData).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
-			}
-		}
-
-		public GameDataTests()
-		{
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
-			DeleteSave();
+			return (Game)Tests.Boot.Game(fresh).Instantiate(typeof(Game));
 		}
 
 		[Fact]
@@ -147,7 +86,7 @@ namespace Game.Tests
 			first.AddAirplane(game.Airplanes.Get("4"));
 			first.ForceSave(false);
 
-			PlayerModel second = Boot().Player;
+			PlayerModel second = Boot(false).Player;
 			Assert.Equal(first.GetResources(ResourceType.HardCurrency), second.GetResources(ResourceType.HardCurrency));
 			Assert.Equal(first.GetResources(ResourceType.SoftCurrency), second.GetResources(ResourceType.SoftCurrency));
 			List<string> firstAirplanes = new List<string>();

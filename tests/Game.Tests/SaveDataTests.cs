@@ -78,14 +78,13 @@ namespace Game.Tests
 		[Fact]
 		public void XmlFileDataSavesToAndLoadsFromTheDataFolder()
 		{
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
-			Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+			Directory.CreateDirectory(Boot.DataFolder);
 			XMLFileData file = new XMLFileData();
 			file.AddString("city", "Paris").AddInt("level", 3);
 			bool saved = false;
 			file.Save(delegate(bool success) { saved = success; });
 			Assert.True(saved);
-			Assert.True(File.Exists(Path.Combine(UnityEngine.Application.persistentDataPath, "playerData.xml")));
+			Assert.True(File.Exists(Path.Combine(Boot.DataFolder, "playerData.xml")));
 
 			XMLFileData loaded = new XMLFileData();
 			bool read = false;
