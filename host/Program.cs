@@ -69,7 +69,8 @@ namespace Host
 
 		/// <summary>
 		/// The "Game" scene: the canvas, and the composition root with the installer and its config. The
-		/// config's prefabs sit under an inactive object, as prefab assets that are not in the scene.
+		/// config's prefabs sit under an inactive object, as prefab assets that are not in the scene; the two
+		/// lists whose cell prefab is typed as the base cell get the config's cell prefab, as the editor wires them.
 		/// </summary>
 		private static void BuildGameScene()
 		{
@@ -83,6 +84,8 @@ namespace Host
 			AirlineTycoonConfig config = assets.AddComponent<AirlineTycoonConfig>();
 			config.screenCanvas = new GameObject("Canvas").transform;
 			config.gameScene = new GameObject("GameScene").transform;
+			config.ManageStaffPanel.cellViewPrefab = config.CrewListItem;
+			config.FriendsPanel.cellViewPrefab = config.FriendListItem;
 			installer.GameConfig = config;
 			context.AddComponent<CompositionRoot>();
 			context.SetActive(true);

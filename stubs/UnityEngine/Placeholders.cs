@@ -130,11 +130,14 @@ namespace UnityEngine
 			return asset;
 		}
 
+		// Each blank object sits in a blank holder of its own, as a prefab's parts sit in their containers, so
+		// what the code does to a part's parent (hiding a label's box) stays inside that holder.
 		static GameObject Child(string name, Component owner)
 		{
-			var go = new GameObject(name);
-			go.isPlaceholder = true;
-			go.transform.SetParent(owner.transform, false);
+			var holder = Blank(name + " holder");
+			holder.transform.SetParent(owner.transform, false);
+			var go = Blank(name);
+			go.transform.SetParent(holder.transform, false);
 			return go;
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Zendenor.Core;
@@ -53,7 +54,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 			Refresh(vo.Progression, vo.Value, vo.IsCompleted, vo.IsClaimed, vo.Reward);
 		}
 
-		void Refresh(int progression, int value, bool completed, bool claimed, System.Collections.Generic.IList<int> reward)
+		void Refresh(int progression, int value, bool completed, bool claimed, IList<int> reward)
 		{
 			isCompleted = completed;
 			isClaimed = claimed;
