@@ -53,7 +53,7 @@ namespace Zendenor
         {
             try
             {
-                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create("http://google.com");
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(Environment.GetEnvironmentVariable("GAME_INTERNET_CHECK_URL") ?? "http://localhost/");
                 webRequest.Timeout = 5000;
                 webRequest.Credentials = CredentialCache.DefaultNetworkCredentials;
                 HttpWebResponse response = (HttpWebResponse) webRequest.GetResponse();
