@@ -25,6 +25,11 @@ namespace Google2u
 			Rows.Add(new AdRewardListRow("S3", "3", "120,200", "2,3"));
 			Rows.Add(new AdRewardListRow("S4", "4", "150,250", "2,4"));
 			Rows.Add(new AdRewardListRow("S5", "5", "200,300", "3,5"));
+			Rows.Add(new AdRewardListRow("S6", "6", "250,350", "3,5"));
+			Rows.Add(new AdRewardListRow("S7", "7", "300,400", "4,6"));
+			Rows.Add(new AdRewardListRow("S8", "8", "350,450", "4,6"));
+			Rows.Add(new AdRewardListRow("S9", "9", "400,500", "5,7"));
+			Rows.Add(new AdRewardListRow("S10", "10", "450,550", "5,7"));
 		}
 	}
 }

@@ -3,9 +3,11 @@ namespace DG.Tweening
 {
 	public static class TweenExtensions
 	{
-		// complete: first jumps to the end (firing OnComplete), unless the tween loops forever.
+		// complete: first jumps to the end (firing OnComplete), unless the tween loops forever. A null tween is ignored.
 		public static void Kill(this Tween t, bool complete = false)
 		{
+			if (t == null)
+				return;
 			if (complete && t.active && t.loops >= 0)
 				t.Goto(t.FullDuration);
 			t.active = false;

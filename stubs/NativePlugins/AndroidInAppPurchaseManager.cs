@@ -3,8 +3,32 @@ using System;
 
 public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
 {
-	public static event Action<BillingResult> ActionBillingSetupFinished;
-	public static event Action<BillingResult> ActionProductPurchased;
+	private static Action<BillingResult> billingSetupFinished;
+	private static Action<BillingResult> productPurchased;
+	// The plug-in's hidden object; when the engine destroyed it (a fresh game in the same process), the old game's listeners go.
+	private static UnityEngine.GameObject session;
+
+	public static event Action<BillingResult> ActionBillingSetupFinished
+	{
+		add { CheckSession(); billingSetupFinished += value; }
+		remove { billingSetupFinished -= value; }
+	}
+
+	public static event Action<BillingResult> ActionProductPurchased
+	{
+		add { CheckSession(); productPurchased += value; }
+		remove { productPurchased -= value; }
+	}
+
+	private static void CheckSession()
+	{
+		if (session != null)
+			return;
+		billingSetupFinished = null;
+		productPurchased = null;
+		session = new UnityEngine.GameObject("AndroidInAppPurchaseManager");
+		UnityEngine.Object.DontDestroyOnLoad(session);
+	}
 
 	// Decides the result of a purchase of the SKU; by default the user cancelled (response 1).
 	// Only tests set it, to buy as if paid.
@@ -17,15 +41,15 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void Connect()
 	{
-		if (ActionBillingSetupFinished != null)
-			ActionBillingSetupFinished(new BillingResult(0, "Billing setup finished"));
+		if (billingSetupFinished != null)
+			billingSetupFinished(new BillingResult(0, "Billing setup finished"));
 	}
 
 	public void Purchase(string sku)
 	{
 		BillingResult result = PurchaseResult(sku);
-		if (ActionProductPurchased != null)
-			ActionProductPurchased(result);
+		if (productPurchased != null)
+			productPurchased(result);
 	}
 
 	public static BillingResult Unpaid(string sku)

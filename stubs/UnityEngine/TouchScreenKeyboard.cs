@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.TouchScreenKeyboard): the on-screen keyboard; nobody types on
-// it, so it stays open (active) with its text and never reports done.
+// it, so it stays open (active) with its text until it is closed (active = false), which reports done.
 namespace UnityEngine
 {
 	public sealed class TouchScreenKeyboard
@@ -7,6 +7,7 @@ namespace UnityEngine
 		TouchScreenKeyboard(string text)
 		{
 			this.text = text;
+			active = true;
 		}
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
@@ -16,14 +17,11 @@ namespace UnityEngine
 
 		public string text { get; set; }
 
-		public bool active
-		{
-			get { return true; }
-		}
+		public bool active { get; set; }
 
 		public bool done
 		{
-			get { return false; }
+			get { return !active; }
 		}
 	}
 }

@@ -20,10 +20,10 @@ namespace Game.Tests
 		// A game on an empty data folder, or on what the last game left there; up to the end of its start-up.
 		public static DiContainer Game(bool fresh = true, string device = "device-1")
 		{
-			EngineLoop.Reset();
 			if (fresh && Directory.Exists(DataFolder))
 				Directory.Delete(DataFolder, true);
 			Directory.CreateDirectory(DataFolder);
+			EngineLoop.Reset();
 			Environment.SetEnvironmentVariable("GAME_DEVICE_ID", device);
 			Host.Program.LoadFirstScene();
 			for (int i = 0; i < 600 && UnityEngine.Object.FindObjectOfType<LoadingScreen>() != null; i++)

@@ -53,7 +53,7 @@ namespace GameSparks.Cloud
 			if (newPlayer)
 			{
 				player = new PlayerRecord();
-				player.Id = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(deviceId))).Substring(0, 8);
+				player.Id = Convert.ToHexStringLower(SHA256.HashData(Encoding.UTF8.GetBytes(deviceId))).Substring(0, 8);
 				players[deviceId] = player;
 			}
 			player.LastConnectionTime = Now();
