@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using Google2u;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Zenject;
 using Zenrorel.AirlineTycoon;
 using Zenrorel.AirlineTycoon.Configs;
-using Zenrorel.AirlineTycoon.Data;
 using Zenrorel.AirlineTycoon.Models;
 using Zenrorel.AirlineTycoon.Views.Components;
 using Zenrorel.AirlineTycoon.Views.HUD;
@@ -21,68 +19,16 @@ namespace Game.Tests
 	// upgraded, the currency conversion, and the rules they rest on.
 	public class FlightJobTests
 	{
-		// A game started again on a save that holds the reward points of the level.
-		static DiContainer GameAtLevel(int level)
-		{
-			Boot.Game();
-			PlayerSaveGame save = new PlayerSaveGame();
-			bool done = false;
-			save.Load(delegate { done = true; });
-			while (!done)
-				EngineLoop.Frame();
-			save.RewardLeaderboard = GameConfig.Instance.Rows[0]._RevenueLVL[level - 1];
-			done = false;
-			save.Save(delegate { done = true; });
-			while (!done)
-				EngineLoop.Frame();
-			return Boot.Game(false);
-		}
-
-		// The city's airport on a map.
-		static MapAirport Airport(MapComponent map, string cityId)
-		{
-			return Assert.Single(map.airportsContent.GetComponentsInChildren<MapAirport>(true), airport => airport.Data != null && airport.Data.City.Id == cityId);
-		}
-
-		// The welcome screen's take-off steps up to the itinerary's take-off button, for the city.
-		static void ChooseDestination(DiContainer game, string cityId)
-		{
-			game.Resolve<WelcomeScreen>().ShowPlaneConfigPanel();
-			game.Resolve<PlaneBoardingPanel>().ShowNextPanel();
-			ItinaryPanel itinary = game.Resolve<ItinaryPanel>();
-			Airport(itinary.map, cityId).OnClick();
-			itinary.OnTakeOffButton();
-		}
-
-		// The texts of the system messages on screen.
-		static List<string> Messages(DiContainer game)
-		{
-			List<string> texts = new List<string>();
-			foreach (SystemMessage message in game.Resolve<SystemMessageMediator>().messageLabel.transform.parent.GetComponentsInChildren<SystemMessage>())
-				texts.Add(message.label.text);
-			return texts;
-		}
-
-		// London bought and the current airplane flying there.
-		static PlayerAirplaneVO FlyToLondon(PlayerModel player)
-		{
-			player.SelectedCityId = "2";
-			Assert.Equal(ServiceResult.Success, player.UnlockCity());
-			Assert.Equal(ServiceResult.Success, player.StartFlight(player.GetFlightInfosForCity("2")));
-			return player.GetCurrentPlayerAirplane();
-		}
-
 		[Fact]
 		public void AnAirplaneTakesOffForTheChosenCity()
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			player.SelectedCityId = "2";
-			Assert.Equal(ServiceResult.Success, player.UnlockCity());
+			Boot.BuyLondon(player);
 			PlayerAirplaneVO airplane = player.GetCurrentPlayerAirplane();
 			int parisPassengers = (int)airplane.CurrentCityInfos.Passengers;
 
-			ChooseDestination(game, "2");
+			Boot.ChooseDestination(game, "2");
 			game.Resolve<PlaneStaffPanel>().OnNextButton();
 			EngineLoop.Frames(60);
 
@@ -103,7 +49,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			PlayerAirplaneVO airplane = FlyToLondon(player);
+			PlayerAirplaneVO airplane = Boot.FlyToLondon(player);
 			Assert.True(player.RushPlayerAirplane());
 			EngineLoop.Frames(80);
 			WelcomeScreen welcome = game.Resolve<WelcomeScreen>();
@@ -134,7 +80,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			PlayerAirplaneVO airplane = FlyToLondon(player);
+			PlayerAirplaneVO airplane = Boot.FlyToLondon(player);
 			int quality = airplane.Flight.Quality;
 			float energy = airplane.Pilot.Energy;
 
@@ -148,7 +94,7 @@ namespace Game.Tests
 			Assert.True(airplane.Flight.Quality > quality);
 			Assert.Equal(energy - 1, airplane.Pilot.Energy, 1);
 			Assert.False(game.Resolve<PopupBox>().gameObject.activeSelf);
-			Assert.Contains("Rush succeeded!", Messages(game));
+			Assert.Contains("Rush succeeded!", Boot.Messages(game));
 			EngineLoop.Frames(40);
 			Assert.NotNull(airplane.Flight.Report);
 		}
@@ -158,7 +104,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			PlayerAirplaneVO airplane = FlyToLondon(player);
+			PlayerAirplaneVO airplane = Boot.FlyToLondon(player);
 			int quality = airplane.Flight.Quality;
 
 			game.Resolve<WelcomeScreen>().OnBoostButtonPressed();
@@ -176,7 +122,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnItemBringsPassengersToTheCity()
 		{
-			DiContainer game = GameAtLevel(3);
+			DiContainer game = Boot.Game(level: 3);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			Assert.Equal(ServiceResult.Success, player.BuyItem("7"));
 			CityInfosVO paris = player.GetCityInfos("1");
@@ -199,13 +145,13 @@ namespace Game.Tests
 		[Fact]
 		public void AnAirportIsBoughtFromTheMap()
 		{
-			DiContainer game = GameAtLevel(3);
+			DiContainer game = Boot.Game(level: 3);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			int occupation = player.GetPlayerFacilityInfos(FacilityType.Map).Occupation;
 
 			game.Resolve<HUDMediator>().LoadMap();
 			MapPanel map = game.Resolve<MapPanel>();
-			MapAirport berlin = Airport(map.map, "3");
+			MapAirport berlin = Boot.Airport(map.map, "3");
 			Assert.True(berlin.lockedIcon.activeSelf);
 			berlin.OnClick();
 			AirportPanel airport = game.Resolve<AirportPanel>();
@@ -216,7 +162,7 @@ namespace Game.Tests
 			Assert.Equal(CityStatus.Useable, player.GetCityInfos("3").Status);
 			Assert.Equal(800, player.GetResources(ResourceType.SoftCurrency));
 			Assert.Equal(occupation + 1, player.GetPlayerFacilityInfos(FacilityType.Map).Occupation);
-			Assert.Contains("Airport bought!", Messages(game));
+			Assert.Contains("Airport bought!", Boot.Messages(game));
 			Assert.False(berlin.lockedIcon.activeSelf);
 			EngineLoop.Frames(40);
 			Assert.Equal("Airports (" + (occupation + 1) + "/2)", map.titleLabel.text);
@@ -225,22 +171,21 @@ namespace Game.Tests
 		[Fact]
 		public void TheMapRefusesAnAirportAboveThePlayersLevelOrBeyondItsRoom()
 		{
-			DiContainer game = GameAtLevel(3);
+			DiContainer game = Boot.Game(level: 3);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			player.SelectedCityId = "2";
-			Assert.Equal(ServiceResult.Success, player.UnlockCity());
+			Boot.BuyLondon(player);
 			game.Resolve<HUDMediator>().LoadMap();
 			MapComponent map = game.Resolve<MapPanel>().map;
 			AirportPanel airport = game.Resolve<AirportPanel>();
 
-			Airport(map, "5").OnClick();
+			Boot.Airport(map, "5").OnClick();
 			Assert.False(airport.buyButton.activeSelf);
 			Assert.Equal("Unlocks at level 4", airport.levelRequieredLabel.GetComponent<Text>().text);
 			airport.OnBackButton();
-			Airport(map, "3").OnClick();
+			Boot.Airport(map, "3").OnClick();
 			airport.OnActivateButtonPressed();
 
-			Assert.Contains("Your map is full.", Messages(game));
+			Assert.Contains("Your map is full.", Boot.Messages(game));
 			Assert.Equal(CityStatus.Locked, player.GetCityInfos("3").Status);
 			Assert.Equal(850, player.GetResources(ResourceType.SoftCurrency));
 		}
@@ -251,7 +196,7 @@ namespace Game.Tests
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
 
-			ChooseDestination(game, "2");
+			Boot.ChooseDestination(game, "2");
 			PurchaseAirportPopupContent purchase = game.Resolve<PurchaseAirportPopupContent>();
 			Assert.True(purchase.gameObject.activeInHierarchy);
 			Assert.Equal("Buy the London airport", game.Resolve<PopupBox>().titleLabel.text);
@@ -269,15 +214,14 @@ namespace Game.Tests
 		[Fact]
 		public void AnAirportUpgradeIsBoughtAndSpedUpWithAnItem()
 		{
-			DiContainer game = GameAtLevel(3);
+			DiContainer game = Boot.Game(level: 3);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			player.SelectedCityId = "2";
-			Assert.Equal(ServiceResult.Success, player.UnlockCity());
+			Boot.BuyLondon(player);
 			Assert.Equal(ServiceResult.Success, player.BuyItem("4"));
 			CityInfosVO london = player.GetCityInfos("2");
 
 			game.Resolve<HUDMediator>().LoadMap();
-			Airport(game.Resolve<MapPanel>().map, "2").OnClick();
+			Boot.Airport(game.Resolve<MapPanel>().map, "2").OnClick();
 			UpgradeAirportComponent upgrade = game.Resolve<AirportPanel>().upgradeAirportComponent;
 			upgrade.OnUpgradePressed();
 			Assert.Equal(650, player.GetResources(ResourceType.SoftCurrency));
@@ -292,7 +236,7 @@ namespace Game.Tests
 			Assert.Equal(2, london.Level);
 			Assert.Equal("Level 2 > 3", upgrade.LevelLabel.text);
 			Assert.Equal(0, player.GetPlayerItem("4").Quantity);
-			Assert.Contains("London airport upgraded!", Messages(game));
+			Assert.Contains("London airport upgraded!", Boot.Messages(game));
 		}
 
 		[Fact]
@@ -302,7 +246,7 @@ namespace Game.Tests
 			PlayerModel player = game.Resolve<PlayerModel>();
 			Assert.True(player.BuyWithResources(new List<int> { 0, 900 }, "TEST"));
 
-			ChooseDestination(game, "2");
+			Boot.ChooseDestination(game, "2");
 			game.Resolve<PurchaseAirportPopupContent>().OnButtonPressed();
 			ConversionPopupContent conversion = game.Resolve<ConversionPopupContent>();
 			Assert.True(conversion.gameObject.activeInHierarchy);
@@ -323,7 +267,7 @@ namespace Game.Tests
 			PlayerModel player = game.Resolve<PlayerModel>();
 			Assert.True(player.BuyWithResources(new List<int> { 20, 1000 }, "TEST"));
 
-			ChooseDestination(game, "2");
+			Boot.ChooseDestination(game, "2");
 			game.Resolve<PurchaseAirportPopupContent>().OnButtonPressed();
 			game.Resolve<ConversionPopupContent>().OnButtonPressed();
 			ConversionShopPopupContent shop = game.Resolve<ConversionShopPopupContent>();
@@ -342,8 +286,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			player.SelectedCityId = "2";
-			Assert.Equal(ServiceResult.Success, player.UnlockCity());
+			Boot.BuyLondon(player);
 			EventVO storm = game.Resolve<EventModel>().Get("4");
 			void Close(CityInfosVO city)
 			{
@@ -355,7 +298,7 @@ namespace Game.Tests
 			Close(player.GetCityInfos("2"));
 			WelcomeScreen welcome = game.Resolve<WelcomeScreen>();
 
-			ChooseDestination(game, "2");
+			Boot.ChooseDestination(game, "2");
 			ItinaryPanel itinary = game.Resolve<ItinaryPanel>();
 			Assert.True(itinary.eventBackground.gameObject.activeSelf);
 			Assert.StartsWith("Storm", itinary.eventNameLabel.text);
@@ -365,7 +308,7 @@ namespace Game.Tests
 			welcome.ShowPlaneConfigPanel();
 
 			Assert.False(game.Resolve<PanelBox>().gameObject.activeSelf);
-			Assert.Equal(2, Messages(game).FindAll(text => text == "This airport is not open yet.").Count);
+			Assert.Equal(2, Boot.Messages(game).FindAll(text => text == "This airport is not open yet.").Count);
 			Assert.False(player.GetCurrentPlayerAirplane().InFlight);
 		}
 
@@ -374,7 +317,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			FlyToLondon(player);
+			Boot.FlyToLondon(player);
 			Assert.True(player.RushPlayerAirplane());
 			EngineLoop.Frames(40);
 			player.ClaimFlightReward();
@@ -382,9 +325,9 @@ namespace Game.Tests
 			player.AddAirplane(airplane);
 			player.AddAirplane(airplane);
 
-			ChooseDestination(game, "1");
+			Boot.ChooseDestination(game, "1");
 
-			Assert.Contains("All terminals are in use.", Messages(game));
+			Assert.Contains("All terminals are in use.", Boot.Messages(game));
 			Assert.True(string.IsNullOrEmpty(game.Resolve<PlaneStaffPanel>().pilotTitleLabel.text));
 			Assert.Equal("2", player.GetCurrentPlayerAirplane().CurrentCityInfos.Id);
 		}
@@ -394,19 +337,19 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			FlyToLondon(player);
+			Boot.FlyToLondon(player);
 			PlayerAirplaneVO second = player.AddAirplane(game.Resolve<AirplaneModel>().Get("1"));
 			game.Resolve<WelcomeScreen>().OnNextAirport();
 			EngineLoop.Frames(15);
 
-			ChooseDestination(game, "2");
+			Boot.ChooseDestination(game, "2");
 			PlaneStaffPanel staff = game.Resolve<PlaneStaffPanel>();
 			Assert.Equal("Pilots (0/0)", staff.pilotTitleLabel.text);
 			staff.OnNextButton();
 
 			Assert.False(second.InFlight);
 			Assert.Null(second.Pilot);
-			Assert.Contains("Assign a pilot and a crew first.", Messages(game));
+			Assert.Contains("Assign a pilot and a crew first.", Boot.Messages(game));
 		}
 	}
 }

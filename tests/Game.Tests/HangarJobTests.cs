@@ -22,15 +22,6 @@ namespace Game.Tests
 	// (switch, rename) and the facility upgrades, tapped through the running game.
 	public class HangarJobTests
 	{
-		// A fresh game whose player has the reward points of the level (claimed flights give them).
-		static DiContainer Game(int level)
-		{
-			DiContainer game = Boot.Game();
-			typeof(PlayerModel).GetField("rewardLeaderboard", BindingFlags.NonPublic | BindingFlags.Instance)
-				.SetValue(game.Resolve<PlayerModel>(), game.Resolve<GameConfigVO>().RevenueLVL[level - 1]);
-			return game;
-		}
-
 		static int Parts(PlayerModel player, string partId = null)
 		{
 			return player.GetPlayerParts().Where(p => partId == null || p.Part.Id == partId).Sum(p => p.Quantity);
@@ -70,16 +61,10 @@ namespace Game.Tests
 			return scroller.CellViews.Cast<AirplaneStoreItem>().Single(r => r.airplaneId == airplaneId);
 		}
 
-		// The system messages on screen.
-		static List<string> Messages(DiContainer game)
-		{
-			return game.Resolve<SystemMessageMediator>().GetComponentsInChildren<SystemMessage>().Select(m => m.label.text).ToList();
-		}
-
 		[Fact]
 		public void CraftingFromPartsBuildsAnAirplaneThatClaimingAddsToTheFleet()
 		{
-			DiContainer game = Game(4);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			BuyPartsFor(game, "2");
 			int part1 = Parts(player, "1");
@@ -110,7 +95,7 @@ namespace Game.Tests
 		[Fact]
 		public void ATimerItemFinishesABuildAndItsRowOffersTheClaim()
 		{
-			DiContainer game = Game(4);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			BuyPartsFor(game, "2");
 			player.CraftAirplane("2");
@@ -136,7 +121,7 @@ namespace Game.Tests
 		[Fact]
 		public void PartsBoughtWithSoftAndHardCurrencyShowInThePartsList()
 		{
-			DiContainer game = Game(4);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			int parts = Parts(player);
 			game.Resolve<HUDMediator>().LoadHangar();
@@ -156,7 +141,7 @@ namespace Game.Tests
 		[Fact]
 		public void DismantlingAnAirplaneGivesBackItsSalvagedParts()
 		{
-			DiContainer game = Game(8);
+			DiContainer game = Boot.Game(level: 8);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			PlayerAirplaneVO built = Build(game, "2");
 			int part1 = Parts(player, "1");
@@ -182,7 +167,7 @@ namespace Game.Tests
 			WelcomeScreen welcome = game.Resolve<WelcomeScreen>();
 			PlayerAirplaneVO first = player.GetCurrentPlayerAirplane();
 			welcome.OnNextAirport();
-			Assert.Contains("You need at least two planes.", Messages(game));
+			Assert.Contains("You need at least two planes.", Boot.Messages(game));
 
 			PlayerAirplaneVO second = Build(game, "2");
 			welcome.OnNextAirport();
@@ -215,7 +200,7 @@ namespace Game.Tests
 		[Fact]
 		public void EachFacilityUpgradeSpedUpWithATimerItemRaisesItsLevel()
 		{
-			DiContainer game = Game(4);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			HUDMediator hud = game.Resolve<HUDMediator>();
 			System.Action[] open = { hud.LoadOffice, hud.LoadMap, hud.LoadHangar };
@@ -241,7 +226,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheHangarRefusesACraftWithoutItsPartsOrRoomAndLocksDismantlingBelowLevel8()
 		{
-			DiContainer game = Game(4);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			game.Resolve<HUDMediator>().LoadHangar();
 			HangarPanel hangar = game.Resolve<HangarPanel>();
@@ -250,19 +235,19 @@ namespace Game.Tests
 			hangar.OnCraft();
 			CraftPanel craft = game.Resolve<CraftPanel>();
 			Row(craft.scroller, "2").OnClick();
-			Assert.Contains("Some parts are missing.", Messages(game));
+			Assert.Contains("Some parts are missing.", Boot.Messages(game));
 
 			Build(game, "2");
 			BuyPartsFor(game, "2");
 			Row(craft.scroller, "2").OnClick();
-			Assert.Contains("Your hangar is full.", Messages(game));
+			Assert.Contains("Your hangar is full.", Boot.Messages(game));
 			Assert.Equal(2, player.GetPlayerAirplanes().Count);
 		}
 
 		[Fact]
 		public void NeitherTheLastAirplaneNorOneInFlightCanBeDismantled()
 		{
-			DiContainer game = Game(8);
+			DiContainer game = Boot.Game(level: 8);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			HUDMediator hud = game.Resolve<HUDMediator>();
 			PlayerAirplaneVO first = player.GetCurrentPlayerAirplane();
@@ -271,25 +256,23 @@ namespace Game.Tests
 			DismantlePanel dismantle = game.Resolve<DismantlePanel>();
 			Row(dismantle.scroller, first.Id).OnClick();
 			Row(dismantle.scroller, first.Id).OnClick();
-			Assert.Contains("You can't dismantle your last plane.", Messages(game));
+			Assert.Contains("You can't dismantle your last plane.", Boot.Messages(game));
 
 			hud.LoadHangar();
 			Build(game, "2");
-			player.SelectedCityId = "2";
-			player.UnlockCity();
-			player.StartFlight(player.GetFlightInfosForCity("2"));
+			Boot.FlyToLondon(player);
 			hud.LoadHangar();
 			game.Resolve<HangarPanel>().OnDismantle();
 			Assert.True(Row(dismantle.scroller, first.Id).lockedButton.activeSelf);
 			Row(dismantle.scroller, first.Id).OnInUseClick();
-			Assert.Contains("This plane can't be dismantled now.", Messages(game));
+			Assert.Contains("This plane can't be dismantled now.", Boot.Messages(game));
 			Assert.Equal(2, player.GetPlayerAirplanes().Count);
 		}
 
 		[Fact]
 		public void APurchaseShortOfCurrencyOpensTheConversionWhichThenBuys()
 		{
-			DiContainer game = Game(4);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			player.BuyWithResources(new List<int> { 0, 800 }, "TEST");
 			int parts = Parts(player);

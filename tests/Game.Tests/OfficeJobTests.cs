@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -14,7 +15,6 @@ using Zenrorel.AirlineTycoon.Views.Components;
 using Zenrorel.AirlineTycoon.Views.HUD;
 using Zenrorel.AirlineTycoon.Views.Panels;
 using Zenrorel.AirlineTycoon.Views.Popups;
-using Zenrorel.AirlineTycoon.Views.Screens;
 
 namespace Game.Tests
 {
@@ -22,34 +22,6 @@ namespace Game.Tests
 	// the tutorial, played through the handlers the buttons name.
 	public class OfficeJobTests
 	{
-		// Flies the first airplane between the first two cities, rushed and claimed, until the player has the
-		// level; the passengers and energy that time gives back are given at once. Ends once the HUD has shown
-		// the last level-up.
-		static void ReachLevel(PlayerModel player, int level)
-		{
-			player.SelectedCityId = "2";
-			player.UnlockCity();
-			while (player.Level < level)
-			{
-				PlayerAirplaneVO airplane = player.GetCurrentPlayerAirplane();
-				airplane.CurrentCityInfos.AddPassengers(airplane.Airplane.Capacity);
-				airplane.Pilot.AddEnergy(airplane.Pilot.MaxEnergy);
-				airplane.Crew.AddEnergy(airplane.Crew.MaxEnergy);
-				player.StartFlight(NextFlight(player));
-				Assert.True(player.RushPlayerAirplane());
-				while (!airplane.InClaimState)
-					EngineLoop.Frame();
-				player.ClaimFlightReward();
-			}
-			EngineLoop.Frames(90);
-		}
-
-		// The flight of the current airplane to the other of the first two cities.
-		static FlightVO NextFlight(PlayerModel player)
-		{
-			return player.GetFlightInfosForCity(player.GetCurrentPlayerAirplane().CurrentCityInfos.Id == "1" ? "2" : "1");
-		}
-
 		// The row of the staff list that shows this staff member.
 		static CrewListItem Row(DiContainer game, string staffId)
 		{
@@ -61,13 +33,6 @@ namespace Game.Tests
 			return null;
 		}
 
-		// The text of the last system message on screen.
-		static string Message(DiContainer game)
-		{
-			SystemMessage[] shown = game.Resolve<SystemMessageMediator>().messageLabel.transform.parent.GetComponentsInChildren<SystemMessage>();
-			return shown[shown.Length - 1].label.text;
-		}
-
 		// The row of the quest panel (a quest or an achievement) that matches.
 		static QuestItem QuestRow(DiContainer game, Predicate<QuestItem> match)
 		{
@@ -77,9 +42,8 @@ namespace Game.Tests
 		[Fact]
 		public void HiringAPilotAddsHimToTheOfficeForHisCost()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
 			int soft = player.GetResources(ResourceType.SoftCurrency);
 
 			game.Resolve<HUDMediator>().LoadOffice();
@@ -92,16 +56,15 @@ namespace Game.Tests
 			Assert.Equal(3, player.GetPlayerFacilityInfos(FacilityType.Office).Occupation);
 			Assert.Equal(soft - 250, player.GetResources(ResourceType.SoftCurrency));
 			Assert.Equal((soft - 250).ToFormattedPrice(), game.Resolve<HUDMediator>().softCurrencyLabel.text);
-			Assert.Equal("Staff hired!", Message(game));
+			Assert.Equal("Staff hired!", Boot.Messages(game).Last());
 			Assert.Null(Row(game, "3"));
 		}
 
 		[Fact]
 		public void FiringACrewMemberTakesAConfirmingTapAndFreesHisOfficePlace()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
 
 			game.Resolve<HUDMediator>().LoadOffice();
 			game.Resolve<StaffPanel>().OnFire();
@@ -120,9 +83,8 @@ namespace Game.Tests
 		[Fact]
 		public void TrainingAPilotWithAnEnergyItemGivesHimEnergyAndUsesTheItem()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
 			PlayerStaffInfosVO pilot = player.GetPlayerStaffInfos("1");
 			pilot.AddEnergy(2 - (int)pilot.Energy);
 
@@ -144,18 +106,13 @@ namespace Game.Tests
 		[Fact]
 		public void ThePlaneStaffButtonsAssignTheNextAvailablePilot()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
 			player.UnlockStaff("3");
+			Boot.BuyLondon(player);
 			PlayerAirplaneVO airplane = player.GetCurrentPlayerAirplane();
-			string city = NextFlight(player).TargetCityInfos.Id;
 
-			game.Resolve<WelcomeScreen>().ShowPlaneConfigPanel();
-			game.Resolve<PlaneBoardingPanel>().ShowNextPanel();
-			ItinaryPanel itinary = game.Resolve<ItinaryPanel>();
-			Array.Find(itinary.map.airportsContent.GetComponentsInChildren<MapAirport>(), a => a.Data != null && a.Data.City.Id == city).OnClick();
-			itinary.OnTakeOffButton();
+			Boot.ChooseDestination(game, "2");
 			PlaneStaffPanel panel = game.Resolve<PlaneStaffPanel>();
 			panel.OnNextPilotButton();
 
@@ -166,15 +123,14 @@ namespace Game.Tests
 			Assert.Equal("1", airplane.Pilot.Id);
 			panel.OnNextCrewButton();
 			Assert.Equal("2", airplane.Crew.Id);
-			Assert.Equal("No other staff to choose.", Message(game));
+			Assert.Equal("No other staff to choose.", Boot.Messages(game).Last());
 		}
 
 		[Fact]
 		public void BuyingTheStoresItemAddsItForItsCost()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 4);
 			PlayerItemVO onSale = Assert.Single(player.GetGeneratedStoreItems());
 			int quantity = onSale.Quantity;
 			int hard = player.GetResources(ResourceType.HardCurrency);
@@ -193,9 +149,8 @@ namespace Game.Tests
 		[Fact]
 		public void ClaimingACompletedQuestPaysItsReward()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 4);
 			PlayerQuestVO quest = player.GetQuests()[0];
 			player.UpdateQuest(quest.Id, quest.Value, quest.DestinationCity.Id);
 			int hard = player.GetResources(ResourceType.HardCurrency);
@@ -213,9 +168,10 @@ namespace Game.Tests
 		[Fact]
 		public void ClaimingAReachedAchievementPaysItsReward()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 4);
+			// The level's achievement, updated as the level's reward points update it.
+			player.UpdateAchievement("1", player.Level);
 			PlayerAchievementVO achievement = player.GetAchievement("1");
 			int hard = player.GetResources(ResourceType.HardCurrency);
 
@@ -234,7 +190,18 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
+			// Level 2 by two flights, to London and back, rushed and claimed; then the HUD shows the level-up.
+			Boot.BuyLondon(player);
+			PlayerAirplaneVO airplane = player.GetCurrentPlayerAirplane();
+			foreach (string city in new[] { "2", "1" })
+			{
+				Assert.Equal(ServiceResult.Success, player.StartFlight(player.GetFlightInfosForCity(city)));
+				Assert.True(player.RushPlayerAirplane());
+				while (!airplane.InClaimState)
+					EngineLoop.Frame();
+				player.ClaimFlightReward();
+			}
+			EngineLoop.Frames(90);
 			LevelUpPanel panel = game.Resolve<LevelUpPanel>();
 			Assert.True(panel.gameObject.activeInHierarchy);
 			Assert.Equal("2", panel.levelLabel.text);
@@ -277,20 +244,19 @@ namespace Game.Tests
 			PopupAndPanelsManager panels = game.Resolve<PopupAndPanelsManager>();
 
 			hud.LoadOffice();
-			Assert.Equal("Unlocks at level 2.", Message(game));
+			Assert.Equal("Unlocks at level 2.", Boot.Messages(game).Last());
 			hud.OnStorePressed();
-			Assert.Equal("Unlocks at level 4.", Message(game));
+			Assert.Equal("Unlocks at level 4.", Boot.Messages(game).Last());
 			hud.OnQuestPressed();
-			Assert.Equal("Unlocks at level 4.", Message(game));
+			Assert.Equal("Unlocks at level 4.", Boot.Messages(game).Last());
 			Assert.False(panels.PanelIsDisplayed);
 		}
 
 		[Fact]
 		public void AHireShortOfCurrencyConvertsThenHiresAndAFullOfficeRefusesTheNext()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
 			player.BuyWithResources(new List<int> { 0, player.GetResources(ResourceType.SoftCurrency) - 100 }, "TEST");
 			int hard = player.GetResources(ResourceType.HardCurrency);
 
@@ -310,17 +276,16 @@ namespace Game.Tests
 
 			game.Resolve<StaffCategoryPanel>().CrewCategoryButton();
 			Row(game, "4").OnClick();
-			Assert.Equal("Your office is full.", Message(game));
+			Assert.Equal("Your office is full.", Boot.Messages(game).Last());
 			Assert.Null(player.GetPlayerStaffInfos("4"));
 		}
 
 		[Fact]
 		public void StaffInFlightCannotBeFired()
 		{
-			DiContainer game = Boot.Game();
+			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
-			ReachLevel(player, 2);
-			player.StartFlight(NextFlight(player));
+			Boot.FlyToLondon(player);
 
 			game.Resolve<HUDMediator>().LoadOffice();
 			game.Resolve<StaffPanel>().OnFire();
@@ -328,7 +293,7 @@ namespace Game.Tests
 			Assert.True(row.disabledButton.activeSelf);
 			Assert.False(row.defaultButton.activeSelf);
 			row.OnInUseClick();
-			Assert.Equal("This staff member is flying.", Message(game));
+			Assert.Equal("This staff member is flying.", Boot.Messages(game).Last());
 			row.OnClick();
 			row.OnClick();
 

@@ -24,12 +24,6 @@ namespace Game.Tests
 	// quitting, notifications) and the rules they rest on.
 	public class ServiceJobTests
 	{
-		// The system messages on screen, oldest first.
-		static string[] Messages(DiContainer game)
-		{
-			return game.Resolve<SystemMessageMediator>().messageLabel.transform.parent.GetComponentsInChildren<SystemMessage>().Select(m => m.label.text).ToArray();
-		}
-
 		// A component placed as the editor would: a prefab of it, cloned and injected by a Zenject factory.
 		static T Place<T>(DiContainer game) where T : MonoBehaviour
 		{
@@ -50,12 +44,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheDailyRewardIsOfferedFromTheSecondStartAndClaimedOnceADay()
 		{
-			PlayerModel first = Boot.Game().Resolve<PlayerModel>();
-			// Level 4, by the reward points claimed flights give (the model has no other way to give them).
-			typeof(PlayerModel).GetProperty("RewardLeaderboard").SetValue(first, GameConfig.Instance.Rows[0]._RevenueLVL[3]);
-			first.ForceSave();
-
-			DiContainer game = Boot.Game(false);
+			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			DailyRewardPanel panel = game.Resolve<DailyRewardPanel>();
 			Assert.True(Shown(game, panel));
@@ -93,7 +82,7 @@ namespace Game.Tests
 			EngineLoop.Frames(31);
 			Assert.True(gift.deactivatedButton.activeSelf);
 			gift.OnVideoGift();
-			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_31"), Messages(game).Last());
+			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_31"), Boot.Messages(game).Last());
 		}
 
 		[Fact]
@@ -135,7 +124,7 @@ namespace Game.Tests
 			Assert.Equal(IAPList.Instance.Rows[0]._Amount[0].ToString(), packs[0].amountLabel.text);
 
 			packs[0].OnClick();
-			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_16"), Assert.Single(Messages(game)));
+			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_16"), Assert.Single(Boot.Messages(game)));
 			AndroidInAppPurchaseManager.PurchaseResult = sku => new BillingResult(0, "OK", new GooglePurchaseTemplate { SKU = sku, signature = "signature", originalJson = "{}" });
 			try
 			{
@@ -147,7 +136,7 @@ namespace Game.Tests
 				AndroidInAppPurchaseManager.PurchaseResult = AndroidInAppPurchaseManager.Unpaid;
 			}
 
-			Assert.Single(Messages(game));
+			Assert.Single(Boot.Messages(game));
 			Assert.Equal(20, game.Resolve<PlayerModel>().GetResources(ResourceType.HardCurrency));
 			Assert.False(game.Resolve<PopupAndPanelsManager>().PopupIsDisplayed);
 		}
@@ -169,7 +158,7 @@ namespace Game.Tests
 				popup.OnButtonPressed();
 				EngineLoop.Frames(3);
 				Assert.False(Shown(game, popup));
-				Assert.Equal(Language.Get(entry[1]), Messages(game).Last());
+				Assert.Equal(Language.Get(entry[1]), Boot.Messages(game).Last());
 			}
 		}
 
@@ -194,7 +183,7 @@ namespace Game.Tests
 			Assert.Equal(20 + ReferralList.Instance.Rows[0]._CurrencyReward[0], player.GetResources(ResourceType.HardCurrency));
 			Assert.True(cell.claimedLabel.activeSelf);
 			cell.OnClick();
-			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_22"), Messages(game).Last());
+			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_22"), Boot.Messages(game).Last());
 		}
 
 		[Fact]
@@ -212,7 +201,7 @@ namespace Game.Tests
 				popup.OnButtonPressed();
 				EngineLoop.Frames(3);
 				Assert.False(Shown(game, popup));
-				Assert.Equal(Language.Get(entry[1]), Messages(game).Last());
+				Assert.Equal(Language.Get(entry[1]), Boot.Messages(game).Last());
 			}
 			Assert.Equal(25, game.Resolve<PlayerModel>().GetResources(ResourceType.HardCurrency));
 			Assert.Equal(1100, game.Resolve<PlayerModel>().GetResources(ResourceType.SoftCurrency));
@@ -313,9 +302,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			player.SelectedCityId = "2";
-			player.UnlockCity();
-			player.StartFlight(player.GetFlightInfosForCity("2"));
+			Boot.FlyToLondon(player);
 			List<LocalNotificationTemplate> scheduled = AndroidNotificationManager.Instance.Scheduled;
 
 			EngineLoop.SendApplicationPause(true);
