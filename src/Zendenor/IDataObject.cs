@@ -9,7 +9,6 @@ namespace Zendenor
 	{
 		IDictionary<string, object> Data { get; }
 
-		IDataObject Add(string key, object value);
 		IDataObject AddBoolean(string key, bool value);
 		IDataObject AddDate(string key, System.DateTime value);
 		IDataObject AddDouble(string key, double value);

@@ -5,5 +5,4 @@ public class GooglePurchaseTemplate
 	public string SKU;
 	public string originalJson;
 	public string signature;
-	public string token;
 }

@@ -15,11 +15,6 @@ namespace UnityEngine
 			get { return RuntimePlatform.Android; }
 		}
 
-		public static bool isEditor
-		{
-			get { return false; }
-		}
-
 		public static SystemLanguage systemLanguage
 		{
 			get { return SystemLanguage.English; }

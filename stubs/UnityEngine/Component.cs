@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Component): a part of a GameObject; its lookups go to the
 // GameObject.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -16,11 +14,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return m_GameObject.transform; }
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return m_GameObject.GetComponent(type);
 		}
 
 		public T GetComponent<T>()

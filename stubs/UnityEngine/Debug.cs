@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Debug): log lines go to standard output; warnings, errors and
-// exceptions get a short prefix.
+// Stand-in for the Unity engine (UnityEngine.Debug): log lines go to standard output; errors and exceptions
+// get a short prefix.
 using System;
 
 namespace UnityEngine
@@ -9,16 +9,6 @@ namespace UnityEngine
 		public static void Log(object message)
 		{
 			Console.WriteLine(message);
-		}
-
-		public static void LogFormat(string format, params object[] args)
-		{
-			Console.WriteLine(format, args);
-		}
-
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("Warning: " + message);
 		}
 
 		public static void LogError(object message)

@@ -2,8 +2,6 @@
 // the engine's bookkeeping (live objects, coroutines, pending destroys, scenes). Not a Unity API.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
 
 namespace UnityEngine
 {
@@ -61,23 +59,6 @@ namespace UnityEngine
 				Frame();
 		}
 
-		public static void Run(bool realTime)
-		{
-			var clock = Stopwatch.StartNew();
-			double next = 0;
-			while (!QuitRequested)
-			{
-				Frame();
-				if (realTime)
-				{
-					next += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-					int wait = (int)((next - clock.Elapsed.TotalSeconds) * 1000);
-					if (wait > 0)
-						Thread.Sleep(wait);
-				}
-			}
-		}
-
 		public static void PressKey(KeyCode key)
 		{
 			Input.Press(key);
@@ -86,11 +67,6 @@ namespace UnityEngine
 		public static void SendApplicationPause(bool paused)
 		{
 			SendToAll("OnApplicationPause", paused);
-		}
-
-		public static void SendApplicationFocus(bool focused)
-		{
-			SendToAll("OnApplicationFocus", focused);
 		}
 
 		public static void RegisterScene(string name, Action build)

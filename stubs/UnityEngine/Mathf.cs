@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
-		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
@@ -23,24 +22,9 @@ namespace UnityEngine
 			return value < min ? min : value > max ? max : value;
 		}
 
-		public static int Clamp(int value, int min, int max)
-		{
-			return value < min ? min : value > max ? max : value;
-		}
-
 		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
-		}
-
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
-		}
-
-		public static float LerpUnclamped(float a, float b, float t)
-		{
-			return a + (b - a) * t;
 		}
 	}
 }

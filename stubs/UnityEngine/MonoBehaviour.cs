@@ -30,26 +30,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if ((object)routine != null)
-				routine.done = true;
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var co in EngineLoop.coroutines)
-			{
-				if (co.routine == routine)
-					co.done = true;
-			}
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineLoop.StopCoroutines(this);
-		}
-
 		internal bool IsRunning()
 		{
 			return !dead && enabled && gameObject.activeInHierarchy;

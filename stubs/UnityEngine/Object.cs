@@ -27,11 +27,6 @@ namespace UnityEngine
 			}
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		public override bool Equals(object other)
 		{
 			return ReferenceEquals(this, other);
@@ -59,11 +54,6 @@ namespace UnityEngine
 			return !(x == y);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
-		}
-
 		internal Object ShallowCopy()
 		{
 			var copy = (Object)MemberwiseClone();
@@ -76,29 +66,9 @@ namespace UnityEngine
 			return Cloner.Clone(original, null, true);
 		}
 
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
-		{
-			return Cloner.Clone(original, parent, worldPositionStays);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, null, true);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, false);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, worldPositionStays);
 		}
 
 		/// <summary>Marks the object for destruction at the end of the frame (at once outside a frame).</summary>
@@ -133,11 +103,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return new List<Object>(Find(type)).ToArray();
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Random): Range for ints (max excluded) and floats, and value.
+// Stand-in for the Unity engine (UnityEngine.Random): Range for ints (max excluded) and floats.
 namespace UnityEngine
 {
 	public static class Random
@@ -13,11 +13,6 @@ namespace UnityEngine
 		public static float Range(float min, float max)
 		{
 			return min + (float)random.NextDouble() * (max - min);
-		}
-
-		public static float value
-		{
-			get { return (float)random.NextDouble(); }
 		}
 	}
 }

@@ -4,8 +4,6 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		IPhonePlayer = 8,
 		Android = 11
 	}
 }

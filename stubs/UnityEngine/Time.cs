@@ -23,16 +23,6 @@ namespace UnityEngine
 			get { return step; }
 		}
 
-		public static float time
-		{
-			get { return (float)elapsed; }
-		}
-
-		public static float unscaledTime
-		{
-			get { return (float)unscaledElapsed; }
-		}
-
 		public static float realtimeSinceStartup
 		{
 			get { return (float)unscaledElapsed; }

@@ -33,19 +33,9 @@ namespace UnityEngine
 			get { return children.Count; }
 		}
 
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(children).GetEnumerator();
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
 		}
 
 		public void SetParent(Transform parent, bool worldPositionStays)
@@ -92,22 +82,10 @@ namespace UnityEngine
 			set { m_localScale = value; }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return m_localEuler; }
-			set { m_localEuler = value; }
-		}
-
 		public Vector3 eulerAngles
 		{
 			get { return (object)m_parent == null ? m_localEuler : m_parent.eulerAngles + m_localEuler; }
 			set { m_localEuler = (object)m_parent == null ? value : value - m_parent.eulerAngles; }
-		}
-
-		public Quaternion localRotation
-		{
-			get { return Quaternion.Euler(localEulerAngles); }
-			set { localEulerAngles = value.eulerAngles; }
 		}
 
 		public Quaternion rotation

@@ -190,11 +190,14 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			// Level 2 by two flights, to London and back, rushed and claimed; then the HUD shows the level-up.
+			// Level 2 by two flights, to London and back, rushed (with the energy time gives back, so the rush
+			// is sure) and claimed; then the HUD shows the level-up.
 			Boot.BuyLondon(player);
 			PlayerAirplaneVO airplane = player.GetCurrentPlayerAirplane();
 			foreach (string city in new[] { "2", "1" })
 			{
+				airplane.Pilot.AddEnergy(airplane.Pilot.MaxEnergy);
+				airplane.Crew.AddEnergy(airplane.Crew.MaxEnergy);
 				Assert.Equal(ServiceResult.Success, player.StartFlight(player.GetFlightInfosForCity(city)));
 				Assert.True(player.RushPlayerAirplane());
 				while (!airplane.InClaimState)

@@ -5,7 +5,5 @@ namespace Zendenor.Factories
 	/// </summary>
 	public interface IDataSerializer<T>
 	{
-		T Serialize(IDataObject data);
-		IDataObject Deserialize(T data);
 	}
 }

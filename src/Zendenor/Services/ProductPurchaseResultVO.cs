@@ -9,8 +9,6 @@ namespace Zendenor.Services
 		{
 			Success = success;
 			ProductId = productId;
-			Message = message;
-			TransactionId = transactionId;
 			Receipt = receipt;
 			Price = price;
 			Currency = currency;
@@ -21,8 +19,6 @@ namespace Zendenor.Services
 
 		public bool Success { get; private set; }
 		public string ProductId { get; private set; }
-		public string Message { get; private set; }
-		public string TransactionId { get; private set; }
 		public string Receipt { get; private set; }
 		public decimal Price { get; private set; }
 		public string Currency { get; private set; }

@@ -17,10 +17,7 @@ namespace Zendenor.Services
 		{
 			Id = id;
 			Name = name;
-			Description = description;
 			Rewards = rewards;
-			Icon = icon;
-			ProductType = productType;
 			CurrencyCode = currencyCode;
 			Cost = cost;
 			IOSInAppPurchaseBundleId = iosProductId;
@@ -32,10 +29,7 @@ namespace Zendenor.Services
 
 		public string Id { get; private set; }
 		public string Name { get; private set; }
-		public string Description { get; private set; }
 		public IList<int> Rewards { get; private set; }
-		public Sprite Icon { get; private set; }
-		public Type ProductType { get; private set; }
 		public string CurrencyCode { get; private set; }
 		public float Cost { get; private set; }
 		public string IOSInAppPurchaseBundleId { get; private set; }

@@ -24,12 +24,6 @@ namespace GameSparks.Core
 			return data.TryGetValue(key, out value) ? value as string : null;
 		}
 
-		public bool? GetBoolean(string key)
-		{
-			object value;
-			return data.TryGetValue(key, out value) && value is bool ? (bool)value : (bool?)null;
-		}
-
 		public GSData GetGSData(string key)
 		{
 			object value;

@@ -5,10 +5,6 @@ namespace GameSparks.Core
 {
 	public class GSRequestData : GSData
 	{
-		public GSRequestData() : base(new Dictionary<string, object>())
-		{
-		}
-
 		public GSRequestData(IDictionary<string, object> data) : base(data)
 		{
 		}

@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
 	public interface IDeselectHandler : IEventSystemHandler
 	{
-		void OnDeselect(BaseEventData eventData);
 	}
 }

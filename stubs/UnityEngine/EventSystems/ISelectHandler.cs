@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
 	public interface ISelectHandler : IEventSystemHandler
 	{
-		void OnSelect(BaseEventData eventData);
 	}
 }

@@ -5,11 +5,6 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName)
-		{
-			EngineLoop.LoadScene(sceneName);
-		}
-
 		public static void LoadSceneAsync(string sceneName)
 		{
 			EngineLoop.LoadScene(sceneName);

@@ -6,12 +6,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] RectTransform m_Content;
 
-		public RectTransform content
-		{
-			get { return m_Content; }
-			set { m_Content = value; }
-		}
-
 		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
 		public float horizontalNormalizedPosition { get; set; }

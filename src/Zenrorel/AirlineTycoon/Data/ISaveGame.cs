@@ -1,5 +1,3 @@
-using Zendenor;
-
 namespace Zenrorel.AirlineTycoon.Data
 {
     /// <summary>
@@ -7,7 +5,5 @@ namespace Zenrorel.AirlineTycoon.Data
     /// </summary>
     public interface ISaveGame
     {
-        void LoadData(IDataObject data);
-        IDataObject ToData();
     }
 }

@@ -34,12 +34,6 @@ namespace GameSparks.Api.Requests
 			return this;
 		}
 
-		public LogEventRequest SetEventAttribute(string key, double value)
-		{
-			request[key] = value;
-			return this;
-		}
-
 		public LogEventRequest SetEventAttribute(string key, GSData value)
 		{
 			request[key] = value;

@@ -8,20 +8,5 @@ namespace GameSparks.Api.Responses
 		public AuthenticationResponse(GSData response) : base(response)
 		{
 		}
-
-		public string UserId
-		{
-			get { return response.GetString("userId"); }
-		}
-
-		public string DisplayName
-		{
-			get { return response.GetString("displayName"); }
-		}
-
-		public bool? NewPlayer
-		{
-			get { return response.GetBoolean("newPlayer"); }
-		}
 	}
 }
