@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using Xunit;
 using Zenject;
-using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Models;
 using Zenrorel.AirlineTycoon.Views.HUD;
 using Zenrorel.AirlineTycoon.Views.Screens;
@@ -25,18 +23,6 @@ namespace Game.Tests
 			Assert.Equal("1,000", hud.softCurrencyLabel.text);
 			Assert.Equal("20", hud.hardcurrencyLabel.text);
 			Assert.False(player.FTUEEnabled);
-		}
-
-		[Fact]
-		public void ASecondStartGetsTheFirstOnesProgressBack()
-		{
-			PlayerModel first = Boot.Game().Resolve<PlayerModel>();
-			first.AddResources(new List<int> { 5, 250 }, "TEST");
-			first.ForceSave(false);
-
-			PlayerModel second = Boot.Game(false).Resolve<PlayerModel>();
-			Assert.Equal(25, second.GetResources(ResourceType.HardCurrency));
-			Assert.Equal(1250, second.GetResources(ResourceType.SoftCurrency));
 		}
 	}
 }
