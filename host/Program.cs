@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Zenject;
 using Zenrorel.AirlineTycoon.Configs;
 using Zenrorel.AirlineTycoon.Installers;
+using Zenrorel.AirlineTycoon.Views.Components;
 using Zenrorel.AirlineTycoon.Views.Scenes;
 
 namespace Host
@@ -71,6 +74,8 @@ namespace Host
 		/// The "Game" scene: the canvas, and the composition root with the installer and its config. The
 		/// config's prefabs sit under an inactive object, as prefab assets that are not in the scene; the two
 		/// lists whose cell prefab is typed as the base cell get the config's cell prefab, as the editor wires them.
+		/// The parts that only prefabs hold are placed in them: the gift icon on the welcome screen, the calendar
+		/// icon on the HUD, and in the language panel one item for each locale whose strings ship.
 		/// </summary>
 		private static void BuildGameScene()
 		{
@@ -86,9 +91,21 @@ namespace Host
 			config.gameScene = new GameObject("GameScene").transform;
 			config.ManageStaffPanel.cellViewPrefab = config.CrewListItem;
 			config.FriendsPanel.cellViewPrefab = config.FriendListItem;
+			Place<VideoGiftIcon>(config.welcomeScreenPrefab);
+			Place<CalendarIcon>(config.HUDPrefab);
+			foreach (string strings in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Languages"), "*.txt").OrderBy(file => file))
+				Place<LanguageItem>(config.LanguagePanel).id = Path.GetFileNameWithoutExtension(strings);
 			installer.GameConfig = config;
 			context.AddComponent<CompositionRoot>();
 			context.SetActive(true);
+		}
+
+		// A component on an object of its own under the prefab, as the editor places it.
+		private static T Place<T>(Component prefab) where T : MonoBehaviour
+		{
+			GameObject placed = new GameObject(typeof(T).Name);
+			placed.transform.SetParent(prefab.transform, false);
+			return placed.AddComponent<T>();
 		}
 	}
 }

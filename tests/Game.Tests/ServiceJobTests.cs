@@ -24,17 +24,6 @@ namespace Game.Tests
 	// quitting, notifications) and the rules they rest on.
 	public class ServiceJobTests
 	{
-		// A component placed as the editor would: a prefab of it, cloned and injected by a Zenject factory.
-		static T Place<T>(DiContainer game) where T : MonoBehaviour
-		{
-			GameObject prefab = new GameObject(typeof(T).Name);
-			prefab.SetActive(false);
-			prefab.AddComponent<T>();
-			T placed = ((GameObjectFactory<T>)game.Instantiate(typeof(GameObjectFactory<T>), prefab)).Create();
-			placed.gameObject.SetActive(true);
-			return placed;
-		}
-
 		// Whether the panel or popup content is in the box that shows it.
 		static bool Shown(DiContainer game, Component content)
 		{
@@ -47,6 +36,11 @@ namespace Game.Tests
 			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			DailyRewardPanel panel = game.Resolve<DailyRewardPanel>();
+			CalendarIcon calendar = Assert.Single(game.Resolve<HUDMediator>().GetComponentsInChildren<CalendarIcon>());
+			Assert.True(Shown(game, panel));
+			panel.OnBackButton();
+			Assert.False(Shown(game, panel));
+			calendar.OnGift();
 			Assert.True(Shown(game, panel));
 			panel.ClaimReward();
 			EngineLoop.Frames(90);
@@ -55,6 +49,9 @@ namespace Game.Tests
 			Assert.Equal("1,200", game.Resolve<HUDMediator>().softCurrencyLabel.text);
 			Assert.Equal(2, player.GetCalendar().CurrentDay);
 			Assert.False(Shown(game, panel));
+			Assert.True(calendar.deactivatedButton.activeSelf);
+			calendar.OnGift();
+			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_31"), Boot.Messages(game).Last());
 			player.ForceSave();
 			Assert.False(Boot.Game(false).Resolve<PopupAndPanelsManager>().PanelIsDisplayed);
 		}
@@ -64,7 +61,7 @@ namespace Game.Tests
 		{
 			DiContainer game = Boot.Game();
 			PlayerModel player = game.Resolve<PlayerModel>();
-			VideoGiftIcon gift = Place<VideoGiftIcon>(game);
+			VideoGiftIcon gift = Assert.Single(game.Resolve<WelcomeScreen>().GetComponentsInChildren<VideoGiftIcon>());
 			EngineLoop.Frames(31);
 			Assert.True(gift.activatedButton.activeSelf);
 			int parts = player.GetPlayerParts().Sum(p => p.Quantity);
@@ -214,9 +211,9 @@ namespace Game.Tests
 			game.Resolve<HUDMediator>().OnLanguagesButtonPressed();
 			LanguagePanel panel = game.Resolve<LanguagePanel>();
 			Assert.True(Shown(game, panel));
-			LanguageItem french = Place<LanguageItem>(game);
-			french.id = "FR";
-			french.OnClick();
+			LanguageItem[] languages = panel.GetComponentsInChildren<LanguageItem>();
+			Assert.Equal(new[] { "DE", "EN", "ES", "FR", "IT", "PL", "PT", "RU" }, languages.Select(item => item.id));
+			Assert.Single(languages, item => item.id == "FR").OnClick();
 			Assert.Equal("À Paris", game.Resolve<WelcomeScreen>().toCityNameLabel.text);
 			Assert.Equal("FR", game.Resolve<PlayerModel>().Locale);
 			Assert.False(Shown(game, panel));
