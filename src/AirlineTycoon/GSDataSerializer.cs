@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Zendenor;
-using Zendenor.Factories;
 using GameSparks.Core;
 
 namespace AirlineTycoon

@@ -16,7 +16,6 @@ namespace Zendenor
   using System.Text;
   using System.Xml;
   using Zendenor;
-  using Zendenor.Factories;
 
   public class XMLDataSerializer : IDataSerializer<string>
   {

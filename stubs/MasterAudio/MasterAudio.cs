@@ -1,5 +1,5 @@
 // Stand-in for Master Audio (DarkTonic.MasterAudio.MasterAudio): sound is a device, so nothing is heard;
-// it keeps what plays and what is muted, readable back. Its state lives on a hidden DontDestroyOnLoad
+// it keeps what is muted, readable back. Its state lives on a hidden DontDestroyOnLoad
 // object, as the plug-in's own MasterAudio object does, so a reset engine starts it afresh.
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,7 +15,6 @@ namespace DarkTonic.MasterAudio
 
 		static MasterAudio instance;
 
-		readonly List<string> playingSounds = new List<string>();
 		readonly List<string> mutedBuses = new List<string>();
 		bool playlistsMuted;
 
@@ -34,9 +33,6 @@ namespace DarkTonic.MasterAudio
 			}
 		}
 
-		// The sounds played and not stopped since (a sound has no length here).
-		public static IList<string> PlayingSounds { get { return Instance.playingSounds; } }
-
 		public static IList<string> MutedBuses { get { return Instance.mutedBuses; } }
 
 		public static bool PlaylistsMuted { get { return Instance.playlistsMuted; } }
@@ -48,12 +44,10 @@ namespace DarkTonic.MasterAudio
 
 		public static void PlaySound(string sType)
 		{
-			Instance.playingSounds.Add(sType);
 		}
 
 		public static void StopAllOfSound(string sType)
 		{
-			Instance.playingSounds.RemoveAll(s => s == sType);
 		}
 
 		public static void MuteBus(string busName)

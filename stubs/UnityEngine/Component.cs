@@ -26,11 +26,6 @@ namespace UnityEngine
 			return m_GameObject.GetComponents<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			return m_GameObject.GetComponentInChildren<T>(includeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return m_GameObject.GetComponentsInChildren<T>(includeInactive);

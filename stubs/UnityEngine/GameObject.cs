@@ -163,14 +163,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			var found = GetComponentsInChildren<T>(includeInactive);
-			if (found.Length > 0)
-				return found[0];
-			return (T)(object)FindOrBlank(typeof(T));
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var all = new List<GameObject>();

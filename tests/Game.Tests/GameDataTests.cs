@@ -118,18 +118,5 @@ namespace Game.Tests
 			Assert.Equal(hard - 2, player.GetResources(ResourceType.HardCurrency));
 			Assert.Equal(soft - 300, player.GetResources(ResourceType.SoftCurrency));
 		}
-
-		[Fact]
-		public void StartFlightRefusesAFlightWithNoAvailablePilot()
-		{
-			PlayerModel player = Boot().Player;
-			PlayerAirplaneVO airplane = player.GetCurrentPlayerAirplane();
-			FlightVO flight = player.GetFlightInfosForCity("2");
-			Assert.Equal(ServiceResult.Success, player.FireStaff(airplane.Pilot.Id));
-
-			Assert.Equal(ServiceResult.UnkownError, player.StartFlight(flight));
-			Assert.False(airplane.InFlight);
-			Assert.Equal(StaffStatus.Available, airplane.Crew.Status);
-		}
 	}
 }

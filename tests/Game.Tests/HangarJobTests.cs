@@ -108,7 +108,7 @@ namespace Game.Tests
 			BoostPanel boost = game.Resolve<BoostPanel>();
 			Assert.True(boost.airplane.activeSelf);
 			Assert.Equal("Sparrow", boost.servicesNameLabel.text);
-			boost.list.GetComponentInChildren<BoostListItem>().OnClick();
+			boost.list.GetComponentsInChildren<BoostListItem>()[0].OnClick();
 			EngineLoop.Frames(70);
 
 			Assert.Equal(0, player.GetPlayerAirplane(player.SelectedCraftingAirplaneId).UpgradeRemainingTime);
@@ -214,7 +214,7 @@ namespace Game.Tests
 				Assert.True(player.GetPlayerFacilityInfos(types[i]).UpgradeRemainingTime > 0);
 				Assert.True(upgrades[i].boostButton.activeSelf);
 				upgrades[i].OnBoostPressed();
-				game.Resolve<BoostPanel>().list.GetComponentInChildren<BoostListItem>().OnClick();
+				game.Resolve<BoostPanel>().list.GetComponentsInChildren<BoostListItem>()[0].OnClick();
 				EngineLoop.Frames(70);
 				Assert.Equal(2, player.GetPlayerFacilityInfos(types[i]).Level);
 				Assert.Equal("Level 2 > 3", upgrades[i].LevelLabel.text);

@@ -81,12 +81,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TrainingAPilotWithAnEnergyItemGivesHimEnergyAndUsesTheItem()
+		public void TrainingAPilotWithAnEnergyItemGivesHimEnergyAndUsesTheItemUnlessHeIsRested()
 		{
 			DiContainer game = Boot.Game(level: 2);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			PlayerStaffInfosVO pilot = player.GetPlayerStaffInfos("1");
-			pilot.AddEnergy(2 - (int)pilot.Energy);
 
 			game.Resolve<HUDMediator>().LoadOffice();
 			game.Resolve<StaffPanel>().OnTrain();
@@ -95,6 +94,10 @@ namespace Game.Tests
 			Assert.Equal(Language.Get("ATM_GENERAL_STAFF_1"), boost.nameLabel.text);
 			BoostListItem item = Assert.Single(boost.list.GetComponentsInChildren<BoostListItem>());
 			Assert.Equal("6", item.PlayerItem.Item.Id);
+			item.OnClick();
+			Assert.Equal(Language.Get("ATM_ALERT_NEGATIVE_18"), Boot.Messages(game).Last());
+			Assert.Equal(1, player.GetPlayerItem("6").Quantity);
+			pilot.AddEnergy(2 - (int)pilot.Energy);
 			item.OnClick();
 
 			Assert.InRange(pilot.Energy, 3f, 5f);
@@ -147,16 +150,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ClaimingACompletedQuestPaysItsReward()
+		public void ACompletedReachQuestShowsItsFullProgressionAndClaimingPaysItsReward()
 		{
 			DiContainer game = Boot.Game(level: 4);
 			PlayerModel player = game.Resolve<PlayerModel>();
 			PlayerQuestVO quest = player.GetQuests()[0];
+			// Quests are drawn at random; this one is made of the kind that counts the value reached.
+			quest.QuestTemplateVO.Behaviour = (int)QuestBehaviour.Reach;
 			player.UpdateQuest(quest.Id, quest.Value, quest.DestinationCity.Id);
 			int hard = player.GetResources(ResourceType.HardCurrency);
 			int soft = player.GetResources(ResourceType.SoftCurrency);
 
 			game.Resolve<HUDMediator>().OnQuestPressed();
+			Assert.Equal(quest.Value + "/" + quest.Value, QuestRow(game, r => r.Quest == quest).progressLabel.text);
 			QuestRow(game, r => r.Quest == quest).OnClick();
 
 			Assert.True(quest.IsClaimed);

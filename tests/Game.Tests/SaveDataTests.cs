@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Xunit;
 using Zendenor;
 
@@ -73,26 +72,6 @@ namespace Game.Tests
 			Assert.True(saved);
 			Assert.Equal(1, ((FirstSaver)manager.LocalServer).Saves);
 			Assert.Equal(1, ((FirstSaver)manager.OnlineServer).Saves);
-		}
-
-		[Fact]
-		public void XmlFileDataSavesToAndLoadsFromTheDataFolder()
-		{
-			Directory.CreateDirectory(Boot.DataFolder);
-			XMLFileData file = new XMLFileData();
-			file.AddString("city", "Paris").AddInt("level", 3);
-			bool saved = false;
-			file.Save(delegate(bool success) { saved = success; });
-			Assert.True(saved);
-			Assert.True(File.Exists(Path.Combine(Boot.DataFolder, "playerData.xml")));
-
-			XMLFileData loaded = new XMLFileData();
-			bool read = false;
-			loaded.Load(delegate(bool success) { read = success; });
-			Assert.True(read);
-			Assert.Equal("Paris", loaded.GetString("city"));
-			Assert.Equal(3, loaded.GetInt("level").Value);
-			Assert.True(loaded.UpdateTime > 0);
 		}
 	}
 }

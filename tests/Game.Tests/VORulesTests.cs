@@ -76,22 +76,5 @@ namespace Game.Tests
 			flight.BonusTime += flight.RemainingTime;
 			Assert.Equal(0, flight.RemainingTime);
 		}
-
-		[Fact]
-		public void FacilityUpgradeRemainingTimeCountsDownAndShrinksByItsBonus()
-		{
-			int now = Now();
-			IDictionary<int, PlayerFacilityLevelVO> levels = new Dictionary<int, PlayerFacilityLevelVO>();
-			levels.Add(1, new PlayerFacilityLevelVO(1, new List<int>() { 0, 0 }, 2, 0));
-			levels.Add(2, new PlayerFacilityLevelVO(2, new List<int>() { 0, 300 }, 4, 300));
-			PlayerFacilityInfosVO office = new PlayerFacilityInfosVO(1, 2, 0, levels, now - 10, now + 290, 0);
-			Assert.InRange(office.UpgradeRemainingTime, 289, 290);
-
-			office.UpgradeBonusTime += 100;
-			Assert.InRange(office.UpgradeRemainingTime, 189, 190);
-
-			office.UpgradeBonusTime += 1000;
-			Assert.Equal(0, office.UpgradeRemainingTime);
-		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Zendenor;
-using Zendenor.Factories;
 using Zendenor.Tasks;
 using Google2u;
 using UnityEngine;

@@ -3248,6 +3248,7 @@ namespace Zenrorel.AirlineTycoon.Models
 
                         case QuestBehaviour.Reach:
                             newProgression = number;
+                            vo.Progression = newProgression;
                             break;
                     }
 

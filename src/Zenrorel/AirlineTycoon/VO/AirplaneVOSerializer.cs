@@ -1,5 +1,4 @@
 using Zendenor;
-using Zendenor.Factories;
 using GameSparks.Core;
 
 namespace Zenrorel.AirlineTycoon.VO

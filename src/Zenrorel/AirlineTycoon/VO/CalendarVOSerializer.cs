@@ -4,7 +4,6 @@
  * strings in both methods must match.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

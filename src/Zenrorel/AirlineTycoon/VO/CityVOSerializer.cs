@@ -4,7 +4,6 @@
  * matching Get line and Add line with the same key string.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

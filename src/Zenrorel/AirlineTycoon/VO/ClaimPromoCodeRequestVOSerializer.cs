@@ -4,7 +4,6 @@
  * stay identical in both methods.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,7 +3,6 @@
  * to PromoCodeVOSerializer in both directions.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

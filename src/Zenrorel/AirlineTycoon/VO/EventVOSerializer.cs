@@ -3,7 +3,6 @@
  * fixed keys.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -4,7 +4,6 @@
  * keys are read as 0.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,7 +3,6 @@
  * it for each element of the Friends list.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

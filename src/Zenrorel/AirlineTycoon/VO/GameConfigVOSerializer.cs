@@ -6,7 +6,6 @@
  * lists are assigned as the data object returns them.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

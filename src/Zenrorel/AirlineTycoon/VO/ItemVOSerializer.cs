@@ -4,7 +4,6 @@
  * together when ItemVO gains or loses a field.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -5,7 +5,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -4,7 +4,6 @@
  * Deserialize always writes all three keys.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

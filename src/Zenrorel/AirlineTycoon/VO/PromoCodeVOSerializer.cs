@@ -3,7 +3,6 @@
  * and PromoCodeVO. ClaimPromoCodeResponseVOSerializer calls it for its nested PromoCode object.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

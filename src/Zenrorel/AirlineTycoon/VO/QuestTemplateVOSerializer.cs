@@ -3,7 +3,6 @@
  * using identical keys and types.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -4,7 +4,6 @@
  * object returns it and is written back unchanged.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,7 +3,6 @@
  * Deserialize share.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -3,7 +3,6 @@
  * SetUserNameResponseVO and Deserialize returns an empty DataObject, whatever the input.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

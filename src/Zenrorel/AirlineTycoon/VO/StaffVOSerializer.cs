@@ -3,7 +3,6 @@
  * Deserialize writes the same twelve, so both sides must change together.
  */
 using Zendenor;
-using Zendenor.Factories;
 
 namespace Zenrorel.AirlineTycoon.VO
 {

@@ -783,7 +783,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		private void OnItemSelected(BoostListItem obj)
 		{
-			if(obj.PlayerItem.Item.EnergyBracket.Count == 2 && this.model.SelectedStaff.Energy == 1f)
+			if(obj.PlayerItem.Item.EnergyBracket.Count == 2 && this.model.SelectedStaff.Energy >= this.model.SelectedStaff.MaxEnergy)
 			{
 				// displaying an alert about the staff energy
 				this.eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new Events.SystemMessageEventArgs("ATM_ALERT_NEGATIVE_18".ToLocalizedString(), Events.SystemMessageEventArgs.MessageType.Negative));

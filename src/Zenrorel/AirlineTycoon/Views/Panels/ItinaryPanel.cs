@@ -237,7 +237,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
                 if (eventVO != null)
                 {
                     eventBackground.gameObject.SetActive(true);
-                    if (eventVO.Type == Configs.EventType.Negative)
+                    if (eventVO.Type == EventType.Negative)
                     {
                         eventBackground.sprite = eventSprites[0];
                     }

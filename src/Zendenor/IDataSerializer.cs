@@ -1,4 +1,4 @@
-namespace Zendenor.Factories
+namespace Zendenor
 {
 	/// <summary>
 	/// Turns an IDataObject into a T and back.
