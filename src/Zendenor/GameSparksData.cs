@@ -93,7 +93,8 @@ namespace Zendenor
                 LoadServerData();
                 doLoad = false;
             }
-            else if (doSave)
+
+            if (doSave)
             {
                 SaveServerData();
                 doSave = false;
@@ -158,6 +159,11 @@ namespace Zendenor
                 }
 
                 lastSaveTime = DateTime.GetUTCTimeInSeconds();
+            }
+            else
+            {
+                // Within the save rate of the last save, no new save is made, as without internet
+                callback(true);
             }
         }
 

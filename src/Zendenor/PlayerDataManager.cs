@@ -21,6 +21,9 @@ namespace Zendenor
         private Action<bool> currentCallback;
         private bool currentCallbackResult;
         private int currentCallbackCount;
+        private Action<bool> loadCallback;
+        private bool loadCallbackResult;
+        private int loadCallbackCount;
 
         public PlayerDataManager()
         {
@@ -435,9 +438,9 @@ namespace Zendenor
         /// <param name="callback">Callback.</param>
         public void Load(Action<bool> callback)
         {
-            currentCallback = callback;
-            currentCallbackResult = false;
-            currentCallbackCount = 0;
+            loadCallback = callback;
+            loadCallbackResult = false;
+            loadCallbackCount = 0;
             int count = dataSavers.Length;
             for (int i = 0; i < count; i++)
             {
@@ -447,11 +450,11 @@ namespace Zendenor
 
         private void OnLoad(bool success)
         {
-            currentCallbackResult |= success;
-            ++currentCallbackCount;
-            if (currentCallbackCount == dataSavers.Length && currentCallback != null)
+            loadCallbackResult |= success;
+            ++loadCallbackCount;
+            if (loadCallbackCount == dataSavers.Length && loadCallback != null)
             {
-                currentCallback(currentCallbackResult);
+                loadCallback(loadCallbackResult);
             }
         }
 

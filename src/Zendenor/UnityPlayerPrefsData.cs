@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace Zendenor
@@ -13,11 +14,11 @@ namespace Zendenor
 		{
 			get
 			{
-                return PlayerPrefs.HasKey("ts") ? PlayerPrefs.GetFloat("ts") : 0;
+                return PlayerPrefs.HasKey("ts") ? double.Parse(PlayerPrefs.GetString("ts"), CultureInfo.InvariantCulture) : 0;
 			}
 			private set
 			{
-				PlayerPrefs.SetFloat("ts", (float) value);
+				PlayerPrefs.SetString("ts", value.ToString("R", CultureInfo.InvariantCulture));
 			}
 		}
 		

@@ -233,8 +233,9 @@ namespace Zendenor
 
     /// <summary>
     /// Writes the string with tab, CR, LF, double quote and backslash turned into backslash
-    /// sequences. Other characters are copied in runs rather than one at a time: runIndex holds the
-    /// start of the current plain run, or -1 when there is none.
+    /// sequences, which ReadString undoes, and with the XML markup characters turned into the
+    /// entities that the XML parser reads back. Other characters are copied in runs rather than one
+    /// at a time: runIndex holds the start of the current plain run, or -1 when there is none.
     /// </summary>
     private void WriteString(string s)
     {
@@ -252,6 +253,9 @@ namespace Zendenor
           case '\r':
           case '"':
           case '\\':
+          case '<':
+          case '>':
+          case '&':
             {
               // Flushes the plain text before the escape character. For "a\tb" this appends a,
               // then backslash-t, then starts a new run at index 2.
@@ -270,6 +274,9 @@ namespace Zendenor
                 // A quote or backslash gets a backslash in front of it, so a backslash becomes
                 // two.
                 case '\\': serializedObject.Append('\\'); serializedObject.Append(ch); break;
+                case '<': serializedObject.Append("&lt;"); break;
+                case '>': serializedObject.Append("&gt;"); break;
+                case '&': serializedObject.Append("&amp;"); break;
               }
             }
             break;
@@ -310,13 +317,13 @@ namespace Zendenor
     }
 
     /// <summary>
-    /// The key is written raw as element text. The value goes through WriteValue with no Type
-    /// attribute of its own.
+    /// The key is written as element text like a string value. The value goes through WriteValue
+    /// with no Type attribute of its own.
     /// </summary>
     private void WritePair(string name, object value)
     {
       serializedObject.Append("<Key>");
-      serializedObject.Append(name);
+      WriteString(name);
       serializedObject.Append("</Key>");
       serializedObject.Append("<Value>");
       WriteValue(value);
@@ -324,16 +331,48 @@ namespace Zendenor
     }
 
     /// <summary>
-    /// Wraps the record's pairs in a DataObject root element after an XML declaration, and returns
-    /// the full contents of the buffer.
+    /// Empties the buffer, wraps the record's pairs in a DataObject root element after an XML
+    /// declaration, and returns the full contents of the buffer.
     /// </summary>
     public string Serialize(IDataObject dataObject)
     {
+      serializedObject.Length = 0;
       serializedObject.Append("<?xml version=\"1.0\" encoding=\"Windows-1252\"?>");
       serializedObject.Append("<DataObject xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">");
       WriteDataObject(dataObject);
       serializedObject.Append("</DataObject>");
       return serializedObject.ToString();
+    }
+
+    /// <summary>
+    /// Undoes the backslash sequences that WriteString writes: backslash-t, -r and -n give a tab,
+    /// CR and LF, and a backslash before any other character gives that character.
+    /// </summary>
+    private string ReadString(string s)
+    {
+      StringBuilder text = new StringBuilder(s.Length);
+      int length = s.Length;
+
+      for (int index = 0; index < length; ++index)
+      {
+        char ch = s[index];
+
+        if (ch == '\\' && index + 1 < length)
+        {
+          ch = s[++index];
+
+          switch (ch)
+          {
+            case 't': ch = '\t'; break;
+            case 'r': ch = '\r'; break;
+            case 'n': ch = '\n'; break;
+          }
+        }
+
+        text.Append(ch);
+      }
+
+      return text.ToString();
     }
 
     /// <summary>
@@ -442,8 +481,9 @@ namespace Zendenor
           case "DateTime":
           {
             // DateTime.Parse, Int, Long and Boolean parsing here use the current culture defaults,
-            // unlike Double and Float, which use invariant formatting.
-            dataObject.AddDate(nodeName, System.DateTime.Parse(node.InnerText));
+            // unlike Double and Float, which use invariant formatting. The quotes that
+            // WriteDateTime puts around the value are taken off first.
+            dataObject.AddDate(nodeName, System.DateTime.Parse(node.InnerText.Trim('"')));
             break;
           }
           case "Int":
@@ -468,7 +508,7 @@ namespace Zendenor
           }
           case "String":
           {
-            dataObject.AddString(nodeName, node.InnerText);
+            dataObject.AddString(nodeName, ReadString(node.InnerText));
             break;
           }
           // Builds nothing and leaves value null, so the Item children are not read and the
@@ -580,7 +620,7 @@ namespace Zendenor
         {
           case "String":
           {
-            list.Add(node.InnerText);
+            list.Add(ReadString(node.InnerText));
             break;
           }
           default:

@@ -44,6 +44,9 @@ namespace Zendenor.Vendors
 			if (HZIncentivizedAd.IsAvailable()) {
 				HZIncentivizedAd.Show();
 			}
+			else {
+				OnAdsCompleted(false);
+			}
 		}
 
 		public void PreloadRewardedVideoAds()
