@@ -78,7 +78,6 @@ namespace Game.Tests
 			{
 				List<string> answers = new List<string>();
 				GameSparksData data = new GameSparksData();
-				data.AddInt("coins", 7);
 				data.Load(delegate(bool success) { answers.Add("load " + success); });
 				data.Save(delegate(bool success) { answers.Add("save " + success); });
 				new GameSparksDeviceAuthenticationServerRequest().Send(delegate { });
