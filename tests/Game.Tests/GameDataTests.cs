@@ -3,6 +3,7 @@ using Google2u;
 using Xunit;
 using Zenject;
 using Zenrorel.AirlineTycoon.Configs;
+using Zenrorel.AirlineTycoon.Data;
 using Zenrorel.AirlineTycoon.Models;
 using Zenrorel.AirlineTycoon.VO;
 
@@ -84,6 +85,12 @@ namespace Game.Tests
 			first.AddResources(new List<int> { 5, 250 }, "TEST");
 			first.AddAirplane(game.Airplanes.Get("4"));
 			first.ForceSave(false);
+			CryptedXMLFileData data = new CryptedXMLFileData();
+			data.Load(null);
+			data.Remove("Version");
+			data.Remove("ts");
+			data.AddInt("Version", PlayerSaveGame.targetVersion + 1);
+			data.Save(null);
 
 			PlayerModel second = Boot(false).Player;
 			Assert.Equal(first.GetResources(ResourceType.HardCurrency), second.GetResources(ResourceType.HardCurrency));

@@ -257,6 +257,10 @@ namespace Game.Tests
 			Row(dismantle.scroller, first.Id).OnClick();
 			Row(dismantle.scroller, first.Id).OnClick();
 			Assert.Contains("You can't dismantle your last plane.", Boot.Messages(game));
+			BuyPartsFor(game, "2");
+			player.CraftAirplane("2");
+			Row(dismantle.scroller, first.Id).OnClick();
+			Assert.Same(first, player.GetCurrentPlayerAirplane());
 
 			hud.LoadHangar();
 			Build(game, "2");

@@ -438,7 +438,7 @@ namespace Zenrorel.AirlineTycoon.Data
 
         bool PreProcessSaveGame(int saveGameVersion)
         {
-            if (saveGameVersion == targetVersion)
+            if (saveGameVersion >= targetVersion)
             {
                 return true;
             }
@@ -449,7 +449,7 @@ namespace Zenrorel.AirlineTycoon.Data
 
         bool PostProcessSaveGame(int saveGameVersion)
         {
-            if (saveGameVersion == targetVersion)
+            if (saveGameVersion >= targetVersion)
             {
                 return true;
             }

@@ -64,7 +64,7 @@ namespace Zenrorel.AirlineTycoon.GameAssets
             gameObject.SetActive(true);
 
             float timer = 0;
-            timer = Random.Range(1, 2);
+            timer = Random.Range(1f, 2f);
 
             spawnCooldown = timer;
         }
@@ -93,7 +93,7 @@ namespace Zenrorel.AirlineTycoon.GameAssets
 
             if (friendName == null)
             {
-                friendName = AirlineTycoonExtensions.ToLocalizedString(playerNameTemplate + Random.Range(1, numberOfTemplates));
+                friendName = AirlineTycoonExtensions.ToLocalizedString(playerNameTemplate + Random.Range(1, numberOfTemplates + 1));
             }
 
             nameLabel.text = friendName;

@@ -58,6 +58,7 @@ namespace Zenrorel.AirlineTycoon.Managers
 
             eventsManager.AddListener(EventList.HIDE_POPUP_CLOSE, OnHidePopupCloseButton);
 
+            currentPanel = -1;
             PanelIsDisplayed = false;
             PopupIsDisplayed = false;
         }

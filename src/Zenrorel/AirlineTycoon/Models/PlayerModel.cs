@@ -827,7 +827,7 @@ namespace Zenrorel.AirlineTycoon.Models
                     timeManager.ScheduleTask("PlayerAirplane_" + vo.Id, vo.Flight.RemainingTime, vo.Id, OnFlightLand);
                     GetCityInfos(vo.Flight.TargetCityInfos.Id).PlayerAirplanes.Add(vo);
                 }
-                else
+                else if(playerAirplanesIds.Contains(vo.Id))
                 {
                     GetCityInfos(vo.CurrentCityInfos.Id).PlayerAirplanes.Add(vo);
                 }
@@ -983,6 +983,8 @@ namespace Zenrorel.AirlineTycoon.Models
 
                     int randomCity = UnityEngine.Random.Range(0, totalCities);
                     string cityId = availableCities[randomCity].Id;
+                    availableCities.RemoveAt(randomCity);
+                    totalCities -= 1;
                     citiesVOs[cityId].Status = CityStatus.NotUseable;
                     int randomEvent = UnityEngine.Random.Range(0, nbAvailableEvents);
                     citiesVOs[cityId].Event = events[randomEvent];
@@ -1183,7 +1185,7 @@ namespace Zenrorel.AirlineTycoon.Models
                                                            staffInfo.Key, 
                                                            staffInfo.Value.XP, 
                                                            staffInfo.Value.QualityBonus,
-                                                           staffInfo.Value.Energy, 
+                                                           staffInfo.Value.LastEnergy, 
                                                            staffInfo.Value.LastEnergyUpdateTime, 
                                                            (int)staffInfo.Value.Status));
                 }
@@ -2292,7 +2294,7 @@ namespace Zenrorel.AirlineTycoon.Models
 
         public ServiceResult DismantleAirplane(string playerAirplaneId)
         {
-            if(airplaneVOs.Count > 1)
+            if(playerAirplanesIds.Count > 1)
             {
                 PlayerAirplaneVO playerAirplane = GetPlayerAirplane(playerAirplaneId);
                 if(!playerAirplane.InFlight && !playerAirplane.InClaimState)

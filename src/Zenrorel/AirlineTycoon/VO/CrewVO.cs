@@ -6,7 +6,7 @@ namespace Zenrorel.AirlineTycoon.VO {
     public class CrewVO : IIdentifiableItemVO {
         public enum CrewType {
             Pilot,
-            Stewardess = 0,
+            Stewardess,
         }
         public string Id { get; set; }
         public CrewType Type { get; set; }

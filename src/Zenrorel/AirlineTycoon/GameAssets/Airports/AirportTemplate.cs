@@ -152,7 +152,10 @@ namespace Zenrorel.AirlineTycoon.GameAssets.Airports {
 					
 					flySky.SetActive(true);
 					flyClouds.Play();
-					props.Hide();
+					if(props != null)
+					{
+						props.Hide();
+					}
 				}else{
 					airplane = Instantiate(resourcesManager.Load("prefabs/Planes/", "Plane1")) as GameObject;
 					airplane.GetComponent<SpriteRenderer>().sprite = config.airplanesGroundSprites[int.Parse(vo.Airplane.Id)];
