@@ -279,6 +279,15 @@ namespace Game.Tests
 			Assert.Equal("Shop", game.Resolve<PanelBox>().titleLabel.text);
 			Assert.True(game.Resolve<ShopPanel>().gameObject.activeInHierarchy);
 			Assert.Equal(CityStatus.Locked, player.GetCityInfos("2").Status);
+
+			// With gems, a conversion for a part buys the part, not the airport left in the closed popup.
+			player.AddResources(new List<int> { 5 }, "TEST");
+			game.Resolve<HUDMediator>().LoadHangar();
+			game.Resolve<HangarPanel>().OnPurchase();
+			game.Resolve<PurchasePartsPanel>().OnPurchasePartClicked();
+			game.Resolve<ConversionPopupContent>().OnButtonPressed();
+			Assert.Equal(CityStatus.Locked, player.GetCityInfos("2").Status);
+			Assert.False(game.Resolve<PopupBox>().gameObject.activeSelf);
 		}
 
 		[Fact]

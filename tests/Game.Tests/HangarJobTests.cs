@@ -298,6 +298,17 @@ namespace Game.Tests
 			purchase.OnPurchasePremiumPartClicked();
 			Assert.True(game.Resolve<ConversionShopPopupContent>().gameObject.activeInHierarchy);
 			Assert.Equal(parts + 1, Parts(player));
+
+			// A craft short of coins, tapped again after its conversion was closed, is crafted once.
+			game.Resolve<PopupBox>().OnCloseButtonPressed();
+			BuyPartsFor(game, "2");
+			game.Resolve<HangarPanel>().OnCraft();
+			Row(game.Resolve<CraftPanel>().scroller, "2").OnClick();
+			game.Resolve<PopupBox>().OnCloseButtonPressed();
+			Row(game.Resolve<CraftPanel>().scroller, "2").OnClick();
+			conversion.OnButtonPressed();
+			Assert.Single(player.GetPlayerAirplanes(), a => a.Level == 0);
+			Assert.DoesNotContain("Your hangar is full.", Boot.Messages(game));
 		}
 	}
 }

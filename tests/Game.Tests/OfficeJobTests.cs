@@ -276,8 +276,12 @@ namespace Game.Tests
 			ConversionPopupContent conversion = game.Resolve<ConversionPopupContent>();
 			Assert.True(conversion.gameObject.activeInHierarchy);
 			Assert.Null(player.GetPlayerStaffInfos("3"));
+			// Closed once, the conversion is asked again by the next tap, and then hires once.
+			game.Resolve<PopupBox>().OnCloseButtonPressed();
+			Row(game, "3").OnClick();
 			conversion.OnButtonPressed();
 
+			Assert.DoesNotContain("Your office is full.", Boot.Messages(game));
 			Assert.Equal(StaffStatus.Available, player.GetPlayerStaffInfos("3").Status);
 			Assert.Equal(hard - 2, player.GetResources(ResourceType.HardCurrency));
 			Assert.Equal(0, player.GetResources(ResourceType.SoftCurrency));

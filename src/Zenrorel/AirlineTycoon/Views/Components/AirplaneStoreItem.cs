@@ -146,7 +146,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 
             this.playerAirplane = craftableAirplane.PlayerAirplane;
 
-            VO.AirplaneVO airplane = craftableAirplane.Airplane;
+            airplane = craftableAirplane.Airplane;
             this.airplaneId = airplane.Id;
             this.planeImage.sprite = config.airplanesMiniSprites[int.Parse(airplane.Id)];
             planeImage.SetNativeSize();
@@ -172,6 +172,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
             PartsLabel.text = "ATM_GENERAL_PANEL_27".ToLocalizedString();
             UpdateParts(parts, airplane.RequiredPartsDictionary);
 
+            this.priceComponent.gameObject.SetActive(true);
             countLabel.transform.parent.gameObject.SetActive(true);
             countLabel.text = "x" + count;
 
@@ -253,6 +254,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 
 		public void Init(VO.PlayerAirplaneVO vo, IList<VO.PartVO> parts)
         {
+            timeManager.SecondElapsed -= OnSecondElapsed;
             timer.RefreshTimer(0, 0, false);
 
 
@@ -357,6 +359,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
         void OnDestroy()
         {
             Click = null;
+            timeManager.SecondElapsed -= OnSecondElapsed;
         }
 	}
 }

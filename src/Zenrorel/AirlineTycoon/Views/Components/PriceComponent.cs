@@ -35,9 +35,10 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 		{
 			int count = cost.Count;
 			
-			if(canBeFree)
+			if(canBeFree) {
 				PriceLabel.text = "ATM_GENERAL_UI_6".ToLocalizedString();
-			else
+				PriceIcon.sprite = currencySprites[1];
+			} else
 				PriceLabel.text = "0";
 				
 			for(int i = 0; i < count; i++) {

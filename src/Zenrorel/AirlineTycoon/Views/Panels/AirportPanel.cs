@@ -168,6 +168,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 				break;
 			case ServiceResult.NotEnoughCurrency:
 				eventsManager.Broacast (EventList.SHOW_POPUP, this, new PopupEventArgs(PopupContentList.RESOURCES_CONVERSION, "ATM_GENERAL_PANEL_46".ToLocalizedString(), true));
+				eventsManager.RemoveListener (EventList.RESOURCES_CONVERT_SUCCESS, OnUpgradeResourcesConvertSuccess);
 				eventsManager.AddListener (EventList.RESOURCES_CONVERT_SUCCESS, OnUpgradeResourcesConvertSuccess);
 				break;
 			}
@@ -249,6 +250,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 				break;
 			case ServiceResult.NotEnoughCurrency:
 				eventsManager.Broacast (EventList.SHOW_POPUP, this, new PopupEventArgs(PopupContentList.RESOURCES_CONVERSION, "ATM_GENERAL_PANEL_46".ToLocalizedString(), true));
+				eventsManager.RemoveListener (EventList.RESOURCES_CONVERT_SUCCESS, OnUnlockResourcesConvertSuccess);
 				eventsManager.AddListener (EventList.RESOURCES_CONVERT_SUCCESS, OnUnlockResourcesConvertSuccess);
 				break;
 			case ServiceResult.NotEnoughFacilityCapacity:

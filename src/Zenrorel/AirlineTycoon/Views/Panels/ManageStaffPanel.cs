@@ -242,6 +242,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
             // Reloads in Fire mode so the list reflects the model after the firing.
             LoadHiredStaff(StaffPanelMode.Fire); //refresh
+            noStaffLabel.gameObject.SetActive(_data.Count == 0);
         }
 
         void HireStaff(CrewListItem obj)
@@ -256,13 +257,15 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
                     eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs("ATM_ALERT_POSITIVE_3".ToLocalizedString(), SystemMessageEventArgs.MessageType.Positive));
                     audioManager.PlaySound("ATM_SFX_OFFICE_HIRE");
                     LoadHirableStaff(); //refresh
+                    noStaffLabel.gameObject.SetActive(_data.Count == 0);
                     break;
                 case ServiceResult.NotEnoughCurrency:
                     eventsManager.Broacast(EventList.SHOW_POPUP, this,
                         new PopupEventArgs(
                             PopupContentList.RESOURCES_CONVERSION, "ATM_GENERAL_PANEL_46".ToLocalizedString(), true));
-                    // The retry is armed only on a currency shortage. OnResourcesConvertSuccess
-                    // unsubscribes itself, so each shortage allows one retry.
+                    // The retry is armed only on a currency shortage, in place of any earlier one.
+                    // OnResourcesConvertSuccess unsubscribes itself, so each shortage allows one retry.
+                    eventsManager.RemoveListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
                     eventsManager.AddListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
                     break;
                 case ServiceResult.NotEnoughFacilityCapacity:

@@ -90,6 +90,7 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 				case ServiceResult.NotEnoughCurrency:
 					eventsManager.Broacast(EventList.SHOW_POPUP, this, new PopupEventArgs(PopupContentList.RESOURCES_CONVERSION,"ATM_GENERAL_PANEL_46".ToLocalizedString(), true));
 					eventsManager.AddListener(EventList.RESOURCES_CONVERT_SUCCESS, OnUnlockResourcesConvertSuccess);
+					eventsManager.AddListener(EventList.CLOSE_POPUP, OnConversionPopupClosed);
 					break;
 				case ServiceResult.NotEnoughFacilityCapacity:
 					eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs("ATM_ALERT_NEGATIVE_5".ToLocalizedString(), SystemMessageEventArgs.MessageType.Negative));
@@ -101,6 +102,12 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 		{
 			eventsManager.RemoveListener(EventList.RESOURCES_CONVERT_SUCCESS, OnUnlockResourcesConvertSuccess);
 			OnButtonPressed();
+		}
+
+		private void OnConversionPopupClosed(object arg1, EventsManagerArgs arg2)
+		{
+			eventsManager.RemoveListener(EventList.CLOSE_POPUP, OnConversionPopupClosed);
+			eventsManager.RemoveListener(EventList.RESOURCES_CONVERT_SUCCESS, OnUnlockResourcesConvertSuccess);
 		}
 
 		private void Close()

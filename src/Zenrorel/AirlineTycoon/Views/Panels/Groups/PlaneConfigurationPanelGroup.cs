@@ -59,6 +59,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels.Groups
             planeBoardingPanel.OnBack -= OnClose;
             planeStaffPanel.OnNext -= OnPlaneReadyToTakeOff;
             planeStaffPanel.OnBack -= OnShowItinary;
+            eventsManager.RemoveListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
         }
 
         void OnBackToStaff()
@@ -140,6 +141,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels.Groups
                         EventList.SHOW_POPUP,
                         this,
                         new PopupEventArgs(PopupContentList.RESOURCES_CONVERSION, AirlineTycoonExtensions.ToLocalizedString("ATM_GENERAL_PANEL_46"), true));
+                    eventsManager.RemoveListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
                     eventsManager.AddListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
                     break;
                 default:
