@@ -19,13 +19,14 @@ public class ZenrorelButton : MonoBehaviour, IPointerClickHandler, IEventSystemH
 	public bool broadcastFTUE = true;
 
 	private Vector3 originalScale;
+	private Tweener scaleUp;
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		if (SfxName == null || SfxName == string.Empty) {
 			if (audioManager != null)
 				audioManager.PlaySound(SoundList.ATM_SFX_TAP_GENERAL);
-		} else {
+		} else if (audioManager != null) {
 			audioManager.PlaySound(SfxName);
 		}
 
@@ -47,12 +48,14 @@ public class ZenrorelButton : MonoBehaviour, IPointerClickHandler, IEventSystemH
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
+		if (scaleUp != null)
+			scaleUp.Kill(true);
 		originalScale = transform.localScale;
 		transform.DOScale (scaleDown, 0.1f).SetUpdate(true);
 	}
 
 	public void OnPointerUp(PointerEventData eventData)
 	{
-		transform.DOScale (originalScale, 0.1f).SetUpdate(true);
+		scaleUp = transform.DOScale (originalScale, 0.1f).SetUpdate(true);
 	}
 }

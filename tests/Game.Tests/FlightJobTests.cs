@@ -237,6 +237,10 @@ namespace Game.Tests
 			Assert.Equal("Level 2 > 3", upgrade.LevelLabel.text);
 			Assert.Equal(0, player.GetPlayerItem("4").Quantity);
 			Assert.Contains("London airport upgraded!", Boot.Messages(game));
+			// Flying there, the welcome screen shows London's level, not Paris's.
+			Assert.Equal(ServiceResult.Success, player.StartFlight(player.GetFlightInfosForCity("2")));
+			EngineLoop.Frames(70);
+			Assert.Equal("2", game.Resolve<WelcomeScreen>().cityLevel.text);
 		}
 
 		[Fact]

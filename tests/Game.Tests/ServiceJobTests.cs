@@ -208,6 +208,12 @@ namespace Game.Tests
 		public void ALanguageChosenChangesTheLabels()
 		{
 			DiContainer game = Boot.Game();
+			// A label of a screen since destroyed keeps its text.
+			NorsfelUIText label = new GameObject("Label").AddComponent<NorsfelUIText>();
+			label.LocalizationKey = "ATM_GENERAL_UI_1";
+			EngineLoop.Frame();
+			UnityEngine.UI.Text gone = label.GetComponent<UnityEngine.UI.Text>();
+			UnityEngine.Object.Destroy(label.gameObject);
 			game.Resolve<HUDMediator>().OnLanguagesButtonPressed();
 			LanguagePanel panel = game.Resolve<LanguagePanel>();
 			Assert.True(Shown(game, panel));
@@ -215,6 +221,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "DE", "EN", "ES", "FR", "IT", "PL", "PT", "RU" }, languages.Select(item => item.id));
 			Assert.Single(languages, item => item.id == "FR").OnClick();
 			Assert.Equal("À Paris", game.Resolve<WelcomeScreen>().toCityNameLabel.text);
+			Assert.Equal("In {0}", gone.text);
 			Assert.Equal("FR", game.Resolve<PlayerModel>().Locale);
 			Assert.False(Shown(game, panel));
 

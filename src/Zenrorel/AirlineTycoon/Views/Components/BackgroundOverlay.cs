@@ -10,6 +10,8 @@ namespace Zenrorel.AirlineTycoon.Views.Components
     {
         public Image bg;
 
+        Sequence hideSequence;
+
         GameObject IBackgroundOverlay.gameObject
         {
             get
@@ -25,6 +27,9 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 
         public void Show()
         {
+            if (hideSequence != null)
+                hideSequence.Kill();
+
             var s = DOTween.Sequence();
             s.Append(bg.DOFade(0.7f, 0.2f).SetEase(Ease.Linear));
             bg.gameObject.SetActive(true);
@@ -35,6 +40,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
             var s = DOTween.Sequence();
             s.Append(bg.DOFade(0, 0.2f).SetEase(Ease.Linear));
             s.OnComplete(OnOverlayHideComplete);
+            hideSequence = s;
         }
 
 

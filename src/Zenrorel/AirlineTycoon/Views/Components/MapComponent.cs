@@ -78,7 +78,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 
 		public void Clear()
 		{
-			if (routes != null) {
+			if (routes != null || selectedPlaneRoute != null) {
 				foreach (Transform transform in routesContent.transform) {
 					Destroy (transform.gameObject);
 				}

@@ -19,6 +19,11 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 			Refresh(null, null);
 			Language.LanguageChange += Refresh;
 		}
+
+		void OnDestroy ()
+		{
+			Language.LanguageChange -= Refresh;
+		}
 		
 		private void Refresh(object sender, System.EventArgs e)
 		{

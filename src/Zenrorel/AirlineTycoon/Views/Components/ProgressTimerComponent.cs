@@ -28,6 +28,9 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 				if (slider.value > 0 && endValue <= 0)
 					endValue = 1;
 
+				if (t != null)
+					t.Kill (false);
+
 				t = DOTween.To(()=> slider.value, x=> slider.value = x, endValue, 1f).SetEase(Ease.Linear);
 			}
 			

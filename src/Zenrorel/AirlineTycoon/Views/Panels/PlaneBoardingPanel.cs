@@ -73,6 +73,9 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		public void RefreshDemand()
 		{
+			count = 0;
+			var player = playerModel.GetCurrentPlayerAirplane();
+			passengers = Mathf.Min(player.Airplane.Capacity, (int)player.CurrentCityInfos.Passengers);
 			StartCoroutine(FillPlane());
 		}
 

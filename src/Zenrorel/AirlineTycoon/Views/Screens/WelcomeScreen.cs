@@ -444,7 +444,7 @@ namespace Zenrorel.AirlineTycoon.Views.Screens
                         cityTerminals.text = "<color=#ff0000ff>" + cityTerminals.text + "</color>";
                     }
 
-                    cityLevel.text = currentPlayerAirplaneVO.CurrentCityInfos.Level.ToString();
+                    cityLevel.text = currentPlayerAirplaneVO.Flight.TargetCityInfos.Level.ToString();
 
                     toCityNameLabel.text = string.Format(Language.Get("ATM_GENERAL_UI_2"), currentPlayerAirplaneVO.Flight.TargetCityInfos.City.Name.ToLocalizedString());
 
@@ -981,7 +981,7 @@ namespace Zenrorel.AirlineTycoon.Views.Screens
                     // direction; a move from x 100 to x 400 covers 300 and counts.
                     if (straightLinePositions > 170 || straightLinePositions < -170)
                     {
-                        if (verticalLinePositions >= -10 || verticalLinePositions <= 10)
+                        if (verticalLinePositions >= -10 && verticalLinePositions <= 10)
                         {
                             // Dragging rightward goes to the previous airplane, and dragging
                             // leftward goes to the next.
