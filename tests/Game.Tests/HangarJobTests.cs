@@ -284,6 +284,8 @@ namespace Game.Tests
 			game.Resolve<HangarPanel>().OnPurchase();
 			PurchasePartsPanel purchase = game.Resolve<PurchasePartsPanel>();
 			purchase.OnPurchasePartClicked();
+			game.Resolve<PopupBox>().OnCloseButtonPressed();
+			purchase.OnPurchasePartClicked();
 
 			ConversionPopupContent conversion = game.Resolve<ConversionPopupContent>();
 			Assert.True(conversion.gameObject.activeInHierarchy);

@@ -75,6 +75,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels.Groups
                     break;
                 case ServiceResult.NotEnoughCurrency:
                     eventsManager.Broacast(EventList.SHOW_POPUP,this,new PopupEventArgs(PopupContentList.RESOURCES_CONVERSION, "ATM_GENERAL_PANEL_46".ToLocalizedString()));
+                    eventsManager.RemoveListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
                     eventsManager.AddListener(EventList.RESOURCES_CONVERT_SUCCESS, OnResourcesConvertSuccess);
 
                     break;
