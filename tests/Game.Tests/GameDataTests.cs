@@ -85,6 +85,7 @@ namespace Game.Tests
 			first.AddResources(new List<int> { 5, 250 }, "TEST");
 			first.AddAirplane(game.Airplanes.Get("4"));
 			first.ForceSave(false);
+			// A save from a newer version of the game loads as well.
 			CryptedXMLFileData data = new CryptedXMLFileData();
 			data.Load(null);
 			data.Remove("Version");

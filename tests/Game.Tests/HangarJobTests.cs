@@ -257,6 +257,7 @@ namespace Game.Tests
 			Row(dismantle.scroller, first.Id).OnClick();
 			Row(dismantle.scroller, first.Id).OnClick();
 			Assert.Contains("You can't dismantle your last plane.", Boot.Messages(game));
+			// An airplane still being built does not count: the only one that flies stays the last.
 			BuyPartsFor(game, "2");
 			player.CraftAirplane("2");
 			Row(dismantle.scroller, first.Id).OnClick();
@@ -284,6 +285,7 @@ namespace Game.Tests
 			game.Resolve<HangarPanel>().OnPurchase();
 			PurchasePartsPanel purchase = game.Resolve<PurchasePartsPanel>();
 			purchase.OnPurchasePartClicked();
+			// Tapped again after its conversion was closed, the purchase is retried once.
 			game.Resolve<PopupBox>().OnCloseButtonPressed();
 			purchase.OnPurchasePartClicked();
 
