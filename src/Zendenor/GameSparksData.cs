@@ -21,7 +21,6 @@ namespace Zendenor
 
         public GameSparksData()
         {
-            GS.GameSparksAuthenticated += OnGameSparksAuthenticated;
             SaveRate = saveRate;
         }
 
@@ -56,9 +55,10 @@ namespace Zendenor
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(Environment.GetEnvironmentVariable("GAME_INTERNET_CHECK_URL") ?? "http://localhost/");
                 webRequest.Timeout = 5000;
                 webRequest.Credentials = CredentialCache.DefaultNetworkCredentials;
-                HttpWebResponse response = (HttpWebResponse) webRequest.GetResponse();
- 
-                return response.StatusCode == HttpStatusCode.OK;
+                using (HttpWebResponse response = (HttpWebResponse) webRequest.GetResponse())
+                {
+                    return response.StatusCode == HttpStatusCode.OK;
+                }
             }
             catch
             {
@@ -78,6 +78,7 @@ namespace Zendenor
             {
                 doLoad = true;
                 loadCallback = callback;
+                GS.GameSparksAuthenticated += OnGameSparksAuthenticated;
             }
             else
             {
@@ -88,6 +89,8 @@ namespace Zendenor
 
         private void OnGameSparksAuthenticated(string userId)
         {
+            GS.GameSparksAuthenticated -= OnGameSparksAuthenticated;
+
             if (doLoad)
             {
                 LoadServerData();
@@ -151,6 +154,7 @@ namespace Zendenor
                 {
                     doSave = true;
                     saveCallback = callback;
+                    GS.GameSparksAuthenticated += OnGameSparksAuthenticated;
                 }
                 else
                 {
