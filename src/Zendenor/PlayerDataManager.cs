@@ -30,13 +30,13 @@ namespace Zendenor
             if (typeof(LOCAL_DATA_SAVER) == typeof(ONLINE_DATA_SAVER))
             {
                 dataSavers = new IPlayerData[1];
-                dataSavers[0] = (LOCAL_DATA_SAVER)new LOCAL_DATA_SAVER();
+                dataSavers[0] = new LOCAL_DATA_SAVER();
             }
             else
             {
                 dataSavers = new IPlayerData[2];
-                dataSavers[0] = (ONLINE_DATA_SAVER)new ONLINE_DATA_SAVER();
-                dataSavers[1] = (LOCAL_DATA_SAVER)new LOCAL_DATA_SAVER();
+                dataSavers[0] = new ONLINE_DATA_SAVER();
+                dataSavers[1] = new LOCAL_DATA_SAVER();
             }
             currentCallbackCount = 0;
         }
