@@ -8,8 +8,7 @@ namespace AirlineTycoon
 	{
 		private static GSRequestData ParseServerData(IDataObject serverRequestData)
 		{
-			var gsRequestData = new GSRequestData(serverRequestData.Data);
-			return gsRequestData;
+			return new GSRequestData(serverRequestData.Data);
 		}
 
 		public GSData Serialize(IDataObject dataObject)

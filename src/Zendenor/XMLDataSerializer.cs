@@ -310,8 +310,7 @@ namespace Zendenor
       foreach (DictionaryEntry kvp in dic)
       {
         serializedObject.Append("<Item>");
-        string kvpKey = (string)kvp.Key;
-        WritePair(kvpKey, kvp.Value);
+        WritePair((string)kvp.Key, kvp.Value);
         serializedObject.Append("</Item>");
       }
     }
@@ -388,8 +387,7 @@ namespace Zendenor
 
         if (nodeType == "Type")
         {
-          string nodeValue = node.Attributes[i].Value;
-          return nodeValue;
+          return node.Attributes[i].Value;
         }
       }
       
