@@ -383,9 +383,9 @@ namespace Zendenor
       int count = node.Attributes.Count;
       for (int i = 0; i < count; ++i)
       {
-        string nodeType = node.Attributes[i].Name;
+        string attributeName = node.Attributes[i].Name;
 
-        if (nodeType == "Type")
+        if (attributeName == "Type")
         {
           return node.Attributes[i].Value;
         }
