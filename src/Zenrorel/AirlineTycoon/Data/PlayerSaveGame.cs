@@ -266,12 +266,12 @@ namespace Zenrorel.AirlineTycoon.Data
 
                         if (PlayerData.ContainsKey("LastRateUsPopupTime"))
                         {
-                            LastRateUsPopupTime = (int) PlayerData.GetInt("LastRateUsPopupTime").Value;
+                            LastRateUsPopupTime = PlayerData.GetInt("LastRateUsPopupTime").Value;
                         }
 
                         if (PlayerData.ContainsKey("LasWelcomeScreenAdTime"))
                         {
-                            LasWelcomeScreenAdTime = (int) PlayerData.GetInt("LasWelcomeScreenAdTime").Value;
+                            LasWelcomeScreenAdTime = PlayerData.GetInt("LasWelcomeScreenAdTime").Value;
                         }
 
 						if (PlayerData.ContainsKey("ActivateNotification"))

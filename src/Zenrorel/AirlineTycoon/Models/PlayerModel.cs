@@ -2005,7 +2005,7 @@ namespace Zenrorel.AirlineTycoon.Models
 
                 UpdateQuest("1", playerAirplane.Flight.TargetCityInfos.PlayerAirplanes.Count, playerAirplane.CurrentCityInfos.Id);
                 UpdateQuest("2", 1, playerAirplane.CurrentCityInfos.Id);
-                UpdateQuest("5", (int)(playerAirplane.Flight.QualityPercent * (float)gameConfig.QLTYStarsMax), playerAirplane.CurrentCityInfos.Id);
+                UpdateQuest("5", (int)(playerAirplane.Flight.QualityPercent * gameConfig.QLTYStarsMax), playerAirplane.CurrentCityInfos.Id);
                 UpdateQuest("6", int.Parse(playerAirplane.Airplane.Id), playerAirplane.CurrentCityInfos.Id);
                 UpdateQuest("7", int.Parse(playerAirplane.Pilot.Id), playerAirplane.CurrentCityInfos.Id);
                 UpdateQuest("7", int.Parse(playerAirplane.Crew.Id), playerAirplane.CurrentCityInfos.Id);
@@ -3516,7 +3516,7 @@ namespace Zenrorel.AirlineTycoon.Models
             IList<PlayerStaffInfosVO> theStaff = new List<PlayerStaffInfosVO>();
             foreach(KeyValuePair<string, PlayerStaffInfosVO> staffInfo in staffVOs)
             {
-                if((int)staffInfo.Value.Status == (int)StaffStatus.Available || staffInfo.Value.Status == status)
+                if(staffInfo.Value.Status == StaffStatus.Available || staffInfo.Value.Status == status)
                 {
                     if(staffInfo.Value.Staff.Type == (int)staffType)
                     {

@@ -41,10 +41,10 @@ namespace Zenrorel.AirlineTycoon.GameAssets.Airports {
 		{
 			// Both effect systems are instantiated once and kept under this transform; the success
 			// effect sits 9.3 units along local x.
-			rushFailParticles = Instantiate(rushFailParticlePrefab) as ParticleSystem;
+			rushFailParticles = Instantiate(rushFailParticlePrefab);
 			rushFailParticles.transform.parent = transform;
 			
-			rushSuccessParticles = Instantiate(rushSuccessParticlesPrefab) as ParticleSystem;
+			rushSuccessParticles = Instantiate(rushSuccessParticlesPrefab);
 			rushSuccessParticles.transform.parent = transform;
 			rushSuccessParticles.transform.localPosition = new Vector3(9.3f,0f,0f);
 		}
@@ -128,7 +128,7 @@ namespace Zenrorel.AirlineTycoon.GameAssets.Airports {
 						theme = playerAirplaneVO.CurrentCityInfos.Event.ThemePrefabId;
 					}
 					
-					props = Instantiate(config.themes[theme]) as AirportTheme;
+					props = Instantiate(config.themes[theme]);
 					props.transform.SetParent(transform,false);
 				}
 
