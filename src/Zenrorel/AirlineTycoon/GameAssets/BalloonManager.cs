@@ -72,11 +72,8 @@ namespace Zenrorel.AirlineTycoon.GameAssets {
 				// then moves horizontally to toX, with speed used as the tween duration in
 				// seconds.
 				var height = UnityEngine.Random.Range(minHeight, maxHeight);
-				float x;
-				var y = height;
-				x = fromX;
-				balloon.anchoredPosition = new Vector2(x, height);
-				var end = new Vector2(toX, y);
+				balloon.anchoredPosition = new Vector2(fromX, height);
+				var end = new Vector2(toX, height);
 				balloon.DOAnchorPos(end, speed, false);
 				balloon.gameObject.SetActive(true);
 			}

@@ -63,10 +63,7 @@ namespace Zenrorel.AirlineTycoon.GameAssets
 
             gameObject.SetActive(true);
 
-            float timer = 0;
-            timer = Random.Range(1f, 2f);
-
-            spawnCooldown = timer;
+            spawnCooldown = Random.Range(1f, 2f);
         }
 
         public void Deactivate()
@@ -100,10 +97,8 @@ namespace Zenrorel.AirlineTycoon.GameAssets
             airplaneSprite.sprite = config.airplanesFlySprites[Random.Range(1, config.airplanesFlySprites.Length)];
 
             float height = Random.Range(minHeight, maxHeight);
-            float airplaneX = fromX;
-            float airplaneY = height;
 
-            airplane.localPosition = new Vector2(airplaneX, height);
+            airplane.localPosition = new Vector2(fromX, height);
 
             airplane.DOLocalMoveX(toX, speed).SetEase(Ease.Linear);
 
