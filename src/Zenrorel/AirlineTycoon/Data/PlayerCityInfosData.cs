@@ -107,7 +107,7 @@ namespace Zenrorel.AirlineTycoon.Data
     // ReSharper disable once CyclomaticComplexity
     private void ProcessVersion(IDataObject data, int saveGameVersion)
     {
-      while (saveGameVersion < 6) {
+      while (saveGameVersion < PlayerSaveGame.targetVersion) {
         switch (saveGameVersion) {
           case 1:
             if (data.ContainsKey("Demand") && data.ContainsKey("LastDemandUpdateTime")) {

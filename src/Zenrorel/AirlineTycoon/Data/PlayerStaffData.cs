@@ -75,7 +75,7 @@ namespace Zenrorel.AirlineTycoon.Data
 
         private void ProcessVersion(IDataObject data, int saveGameVersion)
         {
-            if (saveGameVersion < 6)
+            if (saveGameVersion < PlayerSaveGame.targetVersion)
             {
                 switch (saveGameVersion)
                 {
