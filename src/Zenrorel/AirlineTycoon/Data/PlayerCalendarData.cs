@@ -37,9 +37,9 @@ namespace Zenrorel.AirlineTycoon.Data
         IList<IDataObject> list = data.GetDataObjectList("CalendarOccurences");
         for (int i = 0, imax = list.Count; i < imax; i++)
         {
-          var aircraft = new PlayerCalendarOccurrenceData();
-          CalendarOccurences.Add(aircraft);
-          aircraft.LoadData(list[i]);
+          var occurrence = new PlayerCalendarOccurrenceData();
+          CalendarOccurences.Add(occurrence);
+          occurrence.LoadData(list[i]);
         }
       }
     }

@@ -90,19 +90,19 @@ namespace Zenrorel.AirlineTycoon.Data
             var citiesCount = CityList.Instance.Rows.Count;
             for (int cityIndex = 0; cityIndex < citiesCount; cityIndex++)
             {
-                bool isThere = true;
+                bool isMissing = true;
                 string id = CityList.Instance.Rows [cityIndex]._Id;
 
                 foreach (PlayerCityInfosData cityInfo in CitiesInfos)
                 {
                     if (cityInfo.CityId == id)
                     {
-                        isThere = false;
+                        isMissing = false;
                         break;
                     }
                 }
 
-                if (isThere)
+                if (isMissing)
                 {
                     CitiesInfos.Add(new PlayerCityInfosData(this, id, 1, 0, 0, 0, 0, 0, 0, 0, 0, string.Empty));
                 }
