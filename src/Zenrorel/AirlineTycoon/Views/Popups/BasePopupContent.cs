@@ -9,7 +9,7 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 		GameObject IPopupContent.gameObject { get { return base.gameObject; } }
 
 		#region Injected properties
-		[Inject] protected global::AirlineTycoon.AnalyticsManager jj;
+		[Inject] protected global::AirlineTycoon.AnalyticsManager analyticsManager;
 		#endregion
 
 		public abstract void Activate();

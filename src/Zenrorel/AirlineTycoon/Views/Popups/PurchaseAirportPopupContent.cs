@@ -82,7 +82,7 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 			switch (result)
 			{
 				case ServiceResult.Success :
-					jj.Log_Airport_Unlocked(int.Parse(currentCityInfos.City.Id));
+					analyticsManager.Log_Airport_Unlocked(int.Parse(currentCityInfos.City.Id));
 					eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs("ATM_ALERT_POSITIVE_4".ToLocalizedString(), SystemMessageEventArgs.MessageType.Positive));
 					eventsManager.Broacast(EventList.BUY_ROUTE_CONFIRMED, this);
 					Close();
