@@ -17,7 +17,7 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 			float endValue = 0;
 
 			if (totalTime > 0)
-				endValue = 1 - ((float)remainingTime / (float)totalTime);
+				endValue = 1 - ((float)remainingTime / totalTime);
 			
 			if (!doTween) {
 				if (t != null)

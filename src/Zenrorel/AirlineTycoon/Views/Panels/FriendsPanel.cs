@@ -88,7 +88,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 		
 		private void OnFriendChanged(object arg1, EventsManagerArgs arg2)
 		{
-			FriendVO referral = ((ReferralFriendEventsManagerArgs)(object)arg2).Friend;
+			FriendVO referral = ((ReferralFriendEventsManagerArgs)arg2).Friend;
 			
 			if (referral != null)
 			{

@@ -128,7 +128,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			for(var i = 0; i < numberOfSteps; i++)
 			{
 				audioManager.PlaySound(SoundList.ATM_SFX_PASSENGER_COUNT);
-				count += (float)passengers/(float)numberOfSteps;
+				count += (float)passengers/numberOfSteps;
 				RefreshView();
 				yield return new WaitForSeconds(stepDuration);
 			}

@@ -78,7 +78,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		private void RefreshView()
 		{
-			qualityRatingComponent.Refresh((float)playerModel.GetCurrentPlayerAirplane().TotalQuality / (float)playerModel.MaxQuality);
+			qualityRatingComponent.Refresh((float)playerModel.GetCurrentPlayerAirplane().TotalQuality / playerModel.MaxQuality);
 		}
 
 		public void OnNextButton()
