@@ -20,11 +20,11 @@ namespace Zenrorel.AirlineTycoon.Views.Components
 			for (int i = 0; i < numberOfPages; i++) {
 				GameObject gameObject = new GameObject ();
 				gameObject.transform.SetParent (transform, false);
-				Image i1 = gameObject.AddComponent<Image> ();
-				i1.sprite = backgroundSprite;
-				i1.SetNativeSize ();
+				Image image = gameObject.AddComponent<Image> ();
+				image.sprite = backgroundSprite;
+				image.SetNativeSize ();
 
-				imageList.Add (i1);
+				imageList.Add (image);
 			}
         }
 

@@ -58,8 +58,8 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		private void OnItemSelected(BoostListItem obj)
 		{
-			var player = playerModel.GetCurrentPlayerAirplane();
-			if((int)player.CurrentCityInfos.Passengers < player.CurrentCityInfos.MaxPassengers)
+			var airplane = playerModel.GetCurrentPlayerAirplane();
+			if((int)airplane.CurrentCityInfos.Passengers < airplane.CurrentCityInfos.MaxPassengers)
 			{
 				playerModel.ApplyItemToTarget(ItemTarget.Popularity, obj.PlayerItem.Item.Id);
 				obj.Decrement();
@@ -74,22 +74,22 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 		public void RefreshDemand()
 		{
 			count = 0;
-			var player = playerModel.GetCurrentPlayerAirplane();
-			passengers = Mathf.Min(player.Airplane.Capacity, (int)player.CurrentCityInfos.Passengers);
+			var airplane = playerModel.GetCurrentPlayerAirplane();
+			passengers = Mathf.Min(airplane.Airplane.Capacity, (int)airplane.CurrentCityInfos.Passengers);
 			StartCoroutine(FillPlane());
 		}
 
 		private void Init()
 		{
 			count = 0;
-			var player = playerModel.GetCurrentPlayerAirplane();
-			passengers = Mathf.Min(player.Airplane.Capacity, (int)player.CurrentCityInfos.Passengers);
-			UpdateCitySprite(player.CurrentCityInfos.City.Prefab);
+			var airplane = playerModel.GetCurrentPlayerAirplane();
+			passengers = Mathf.Min(airplane.Airplane.Capacity, (int)airplane.CurrentCityInfos.Passengers);
+			UpdateCitySprite(airplane.CurrentCityInfos.City.Prefab);
 
-			playerModel.SelectedCityId = player.CurrentCityInfos.City.Id;
+			playerModel.SelectedCityId = airplane.CurrentCityInfos.City.Id;
 
-			titeLabel.text = player.CurrentCityInfos.City.Name.ToLocalizedString() ;
-			Level.text = player.CurrentCityInfos.Level.ToString();
+			titeLabel.text = airplane.CurrentCityInfos.City.Name.ToLocalizedString() ;
+			Level.text = airplane.CurrentCityInfos.Level.ToString();
 
 			var items = playerModel.GetAvailableItems(ItemTarget.Popularity);
 			if(items.Count > 0)
@@ -110,13 +110,13 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		private void RefreshView()
 		{
-			var player = playerModel.GetCurrentPlayerAirplane();
-			CityPassengersLabel.text = ((int)player.CurrentCityInfos.Passengers - (int)count) + "/" + player.CurrentCityInfos.MaxPassengers;
-			if ((int)player.CurrentCityInfos.Passengers - (int)count <= 0)
+			var airplane = playerModel.GetCurrentPlayerAirplane();
+			CityPassengersLabel.text = ((int)airplane.CurrentCityInfos.Passengers - (int)count) + "/" + airplane.CurrentCityInfos.MaxPassengers;
+			if ((int)airplane.CurrentCityInfos.Passengers - (int)count <= 0)
 			{
 				CityPassengersLabel.text = "<color=#ff0000ff>" + CityPassengersLabel.text + "</color>";
 			}
-			PlanePassengersLabel.text = (int)count + "/" + player.Airplane.Capacity;
+			PlanePassengersLabel.text = (int)count + "/" + airplane.Airplane.Capacity;
 		}
 
 		private IEnumerator FillPlane()

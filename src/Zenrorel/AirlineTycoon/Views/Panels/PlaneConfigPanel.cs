@@ -190,11 +190,11 @@ namespace Zenrorel.AirlineTycoon.Views.Panels {
         public void ShowItinaryPanel() {
 
 
-            PlayerAirplaneVO player = playerModel.GetCurrentPlayerAirplane();
+            PlayerAirplaneVO airplane = playerModel.GetCurrentPlayerAirplane();
 
             // Null checks come first, so Staff.Id is never read on a missing info. A staff whose
             // Id is "0" counts as unassigned.
-            if (player.Pilot != null && player.Pilot.Staff.Id != "0" && player.Crew != null && player.Crew.Staff.Id != "0") {
+            if (airplane.Pilot != null && airplane.Pilot.Staff.Id != "0" && airplane.Crew != null && airplane.Crew.Staff.Id != "0") {
 
                 if (OnShowItinary != null) {
                     OnShowItinary();

@@ -104,8 +104,8 @@ namespace Zenrorel.AirlineTycoon.Views.Popups
 
         public void OnActivateButtonPressed()
         {
-            var flight = playerModel.GetCurrentPlayerAirplane();
-			analyticsManager.LogFlightRush(flight.Flight.RemainingTime);
+            var airplane = playerModel.GetCurrentPlayerAirplane();
+			analyticsManager.LogFlightRush(airplane.Flight.RemainingTime);
             if (playerModel.RushPlayerAirplane())
                 ShowSuccess();
             else
