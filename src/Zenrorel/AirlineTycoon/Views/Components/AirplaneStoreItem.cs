@@ -227,10 +227,8 @@ namespace Zenrorel.AirlineTycoon.Views.Components
             buttonImage.SetActive(false);
 
 
-            int remaining = 0;
-            int total = 0;
-            remaining = playerAirplane.UpgradeRemainingTime;
-            total = playerAirplane.UpgradeTime;
+            int remaining = playerAirplane.UpgradeRemainingTime;
+            int total = playerAirplane.UpgradeTime;
 
 
             constructionInfoLabel.SetActive(true);

@@ -240,13 +240,13 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 			                                    airplane.Flight.Report.CrewReport.LevelGain,
 			                                    config.levelSliderColor);
 
-			Sequence pilotEnergySeq = UpdateStaffEnergy(pilotEnergyTimerLabel, pilotEnergyContainer, pilotEmptyEnergyContainer,
-			                                            (int)airplane.Flight.Report.PilotReport.NewEnergy,
-			                                            airplane.Pilot.Staff.ENERGYlvl[airplane.Pilot.Level + airplane.Flight.Report.PilotReport.LevelGain - 1]);
+			UpdateStaffEnergy(pilotEnergyTimerLabel, pilotEnergyContainer, pilotEmptyEnergyContainer,
+			                  (int)airplane.Flight.Report.PilotReport.NewEnergy,
+			                  airplane.Pilot.Staff.ENERGYlvl[airplane.Pilot.Level + airplane.Flight.Report.PilotReport.LevelGain - 1]);
 
-			Sequence crewEnergySeq = UpdateStaffEnergy(crewEnergyTimerLabel, crewEnergyContainer, crewEmptyEnergyContainer,
-			                                           (int)airplane.Flight.Report.CrewReport.NewEnergy,
-			                                           airplane.Crew.Staff.ENERGYlvl[airplane.Crew.Level + airplane.Flight.Report.CrewReport.LevelGain - 1]);
+			UpdateStaffEnergy(crewEnergyTimerLabel, crewEnergyContainer, crewEmptyEnergyContainer,
+			                  (int)airplane.Flight.Report.CrewReport.NewEnergy,
+			                  airplane.Crew.Staff.ENERGYlvl[airplane.Crew.Level + airplane.Flight.Report.CrewReport.LevelGain - 1]);
 
 			DOTween.Sequence()
 				   .Append(claimButton.DOScale(1, .2f).SetEase(Ease.OutBack))

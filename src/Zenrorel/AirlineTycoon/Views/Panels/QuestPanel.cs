@@ -46,8 +46,7 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 		void OnTick()
 		{
 			int globalRemTime = playerModel.GlobalGenerationRemainingTime;
-			string tempString = string.Format("ATM_GENERAL_PANEL_183".ToLocalizedString(), AirlineTycoonExtensions.ToTimeString(globalRemTime, false));
-			timerLabel.text = tempString;
+			timerLabel.text = string.Format("ATM_GENERAL_PANEL_183".ToLocalizedString(), AirlineTycoonExtensions.ToTimeString(globalRemTime, false));
 			if (globalRemTime <= 0)
 			{
 				Close();
