@@ -203,9 +203,9 @@ namespace Zenrorel.AirlineTycoon.Views.HUD
 
 		public void OnStorePressed()
 		{
-			if (playerModel.Level < 4)
+			if (playerModel.Level < PlayerModel.MIN_LEVEL_TO_ACTIVATE_QUESTS_AND_STORE)
 			{
-				eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs(string.Format("ATM_ALERT_NEGATIVE_32".ToLocalizedString(), 4), SystemMessageEventArgs.MessageType.Negative));
+				eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs(string.Format("ATM_ALERT_NEGATIVE_32".ToLocalizedString(), PlayerModel.MIN_LEVEL_TO_ACTIVATE_QUESTS_AND_STORE), SystemMessageEventArgs.MessageType.Negative));
 			}
 			else
 			{
@@ -217,9 +217,9 @@ namespace Zenrorel.AirlineTycoon.Views.HUD
 
 		public void OnQuestPressed()
 		{
-			if (playerModel.Level < 4)
+			if (playerModel.Level < PlayerModel.MIN_LEVEL_TO_ACTIVATE_QUESTS_AND_STORE)
 			{
-				eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs(string.Format("ATM_ALERT_NEGATIVE_32".ToLocalizedString(), 4), SystemMessageEventArgs.MessageType.Negative));
+				eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new SystemMessageEventArgs(string.Format("ATM_ALERT_NEGATIVE_32".ToLocalizedString(), PlayerModel.MIN_LEVEL_TO_ACTIVATE_QUESTS_AND_STORE), SystemMessageEventArgs.MessageType.Negative));
 			}
 			else
 			{

@@ -143,10 +143,10 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 		public void StoreButtonPressed()
 		{
-			if (this.playerModel.Level < 4)
+			if (this.playerModel.Level < PlayerModel.MIN_LEVEL_TO_ACTIVATE_QUESTS_AND_STORE)
 			{
 				// displaying an alert about the unlock condition
-				this.eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new Events.SystemMessageEventArgs(string.Format("ATM_ALERT_NEGATIVE_32".ToLocalizedString(), 4), Events.SystemMessageEventArgs.MessageType.Negative));
+				this.eventsManager.Broacast(EventList.DISPLAY_SYSTEM_MESSAGE, this, new Events.SystemMessageEventArgs(string.Format("ATM_ALERT_NEGATIVE_32".ToLocalizedString(), PlayerModel.MIN_LEVEL_TO_ACTIVATE_QUESTS_AND_STORE), Events.SystemMessageEventArgs.MessageType.Negative));
 			}
 			else
 			{
@@ -322,11 +322,11 @@ namespace Zenrorel.AirlineTycoon.Views.Panels
 
 			this.staffPicture.sprite = this.config.staffSprites[int.Parse(staffInfoVO.Staff.Id)];
 
-			if(staffInfoVO.Staff.Type == 1)
+			if(staffInfoVO.Staff.Type == (int)StaffType.Pilot)
 			{
 				this.servicesNameLabel.text = Language.Get("ATM_GENERAL_PANEL_2");
 			}
-			else if(staffInfoVO.Staff.Type == 2)
+			else if(staffInfoVO.Staff.Type == (int)StaffType.Crew)
 			{
 				this.servicesNameLabel.text = Language.Get("ATM_GENERAL_PANEL_3");
 			}
