@@ -30,7 +30,7 @@ namespace UnityEngine
 			if (waitingFor is WaitForEndOfFrame)
 				return true;
 			var other = waitingFor as Coroutine;
-			if ((object)other != null)
+			if (other != null)
 				return other.done;
 			return Time.frameCount > yieldFrame;
 		}

@@ -41,7 +41,7 @@ namespace UnityEngine
 				}
 				var go = Placeholders.Blank(name);
 				go.transform.SetParent(holder.transform, false);
-				found = systemTypeInstance == typeof(GameObject) ? (Object)go : go.GetComponent(systemTypeInstance);
+				found = systemTypeInstance == typeof(GameObject) ? go : go.GetComponent(systemTypeInstance);
 			}
 			else
 			{

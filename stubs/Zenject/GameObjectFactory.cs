@@ -13,7 +13,7 @@ namespace Zenject
 
 		public virtual TValue Create()
 		{
-			GameObject clone = (GameObject)Object.Instantiate(_prefab);
+			GameObject clone = Object.Instantiate(_prefab);
 			_container.InjectGameObject(clone);
 			return (TValue)_container.FindComponent(clone, typeof(TValue));
 		}
